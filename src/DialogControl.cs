@@ -142,7 +142,7 @@ public class DialogControl : MonoBehaviour {
    }
    
    public void showModifyNameOKDialog(string playerName) {
-      panel_Dialog.SetActive(true);
+      showDialogModifyResult(true);
    }
    
    public void showModifyPwdOKDialog() {

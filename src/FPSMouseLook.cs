@@ -78,8 +78,9 @@ public class FPSMouseLook : MonoBehaviour
         {
             return;
         }
-        // Half-chase runs first. Auto-fire then tests the crosshair ray against the rotation this
-        // frame has just produced.
+        // The look stick turns the view first. Half-chase runs next, and auto-fire then tests the
+        // crosshair ray against the rotation this frame has just produced.
+        update_joystick();
         auto_check__half_Chase();
         auto_check_is_on_enemy();
 	}

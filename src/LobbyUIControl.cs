@@ -383,6 +383,18 @@ public class LobbyUIControl : MonoBehaviour
         }
         List<string> cTeamPlayerNames = new List<string>();
         List<string> tTeamPlayerNames = new List<string>();
+        for (int i = 0; i < PhotonNetwork.playerList.Length; i++)
+        {
+            object teamID = PhotonNetwork.playerList[i].customProperties["TeamID"];
+            if (teamID != null && (byte)teamID == 1)
+            {
+                cTeamPlayerNames.Add(PhotonNetwork.playerList[i].name);
+            }
+            if (teamID != null && (byte)teamID == 2)
+            {
+                tTeamPlayerNames.Add(PhotonNetwork.playerList[i].name);
+            }
+        }
         print("room player num " + PhotonNetwork.playerList.Length + ":" + PhotonNetwork.room.maxPlayers);
         string[] cPlayerNames = null;
         string[] tPlayerNames = null;

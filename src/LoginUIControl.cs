@@ -1,5 +1,4 @@
 using System;
-using Talnotia.Plugins;
 using UnityEngine;
 
 public class LoginUIControl : MonoBehaviour

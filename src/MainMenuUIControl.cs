@@ -1,6 +1,5 @@
 using UnityEngine;
 using CS2WebServer.DataStruct;
-using Talnotia.Plugins;
 
 public class MainMenuUIControl : MonoBehaviour
 {
@@ -93,6 +92,7 @@ public class MainMenuUIControl : MonoBehaviour
     {
         this.dialogControl.showDialogModifyNameing();
         this.panel_modifyName.SetActive(false);
+        this.webLogic.startModifyName(GamePlayerInfo.myBaiscInfo.playerLoginName, GamePlayerInfo.myBaiscInfo.playerLoginPwd, this.input_modifyName.value.Trim());
     }
 
     public void clickCancleModifyName()
@@ -124,6 +124,8 @@ public class MainMenuUIControl : MonoBehaviour
     public GameObject panel_selectMap;
 
     public GameObject btn_modifyName;
+
+    public UIInput input_modifyName;
 
     public HelpUIControl helpUIControl;
 

@@ -77,7 +77,7 @@ public class SelectMapUIControl : MonoBehaviour {
 			
 			if(gameMode==0)
 			{
-				string selectedMapName = GameConst.MAPS_SCENE_NAME[selectedMapID];
+				string selectedMapName = GameConst.MAPS_SCENE_NAME[selectedMapID-1];
 				
 				this.battleUIControl.enabled = true;
 				

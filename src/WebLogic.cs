@@ -1078,6 +1078,7 @@ public class WebLogic : MonoBehaviour {
 		if (www.error != null)
 		{
 			print("err = " + www.error.ToString());
+			dialogControl.showDialogModifyResult(false);
 			DialogControl.dialogST = 13;
 		}else
 		{
@@ -1093,6 +1094,7 @@ public class WebLogic : MonoBehaviour {
 			}
 			else
 			{
+				dialogControl.showDialogModifyResult(false);
 				DialogControl.dialogST = 13;
 			}
 			
