@@ -1414,6 +1414,7 @@ public class WebLogic : MonoBehaviour {
 				int YXB = Convert.ToInt32(Tools.getLineValue(tmpStrs[3].Trim()).Trim());
 				GamePlayerInfo.myChildGameInfo.silverMoney = YXB;
 				itemUIControl.setMySelfItemList();
+				shopUIControl.updateShopKOBAndYXB();
 				
 				DialogControl.dialogST = 64;
 				dialogControl.showBuyItemResultDialog(newItemID);
@@ -1476,6 +1477,7 @@ public class WebLogic : MonoBehaviour {
 				int KOB = Convert.ToInt32(Tools.getLineValue(tmpStrs[3].Trim()).Trim());
 				GamePlayerInfo.myChildGameInfo.goldenMoney = KOB;
 				itemUIControl.setMySelfItemList();
+				shopUIControl.updateShopKOBAndYXB();
 				
 				DialogControl.dialogST = 65;
 				dialogControl.showBuyItemResultDialog(newItemID);
