@@ -190,6 +190,7 @@ public static class PhotonNetwork
 
     public static bool Connect(string serverAddress, int port, string appID, string gameVersion)
     {
+        Debug.Log("PhotonNetwork.Connect " + serverAddress + ":" + port);
         server = PhotonServer.At(serverAddress, port);
         if (server == null)
         {
