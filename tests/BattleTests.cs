@@ -198,8 +198,9 @@ public class BattleTests
     [Fact]
     public void AHitBoxAddsItsMaxDamage()
     {
-        string output = Battle("send HitBox.ApplyDamage 30\nget PlayerDamage.hitPoints");
-        Assert.Contains("hitPoints = 60", output);
+        string output = Battle("send HitBox.ApplyDamage 30\nget PlayerDamage.hitPoints\nsend HitBox.ApplyDamage 70\nget PlayerDamage.hitPoints");
+        Assert.Contains("hitPoints = 60", Game.After(output, "get PlayerDamage.hitPoints"));
+        Assert.Contains("hitPoints = 0", Game.After(output, "get PlayerDamage.hitPoints", 2));
     }
 
     [Fact]
@@ -248,5 +249,19 @@ public class BattleTests
         Assert.Contains("tester_Main_wp_index\t10", prefs);
         Assert.Contains("tester_Assitant_wp_index\t4", prefs);
         Assert.Contains("has_tutorial_finger\t1", prefs);
+    }
+
+    [Theory]
+    [InlineData("0.2 1", 1)]
+    [InlineData("1 -0.2", 4)]
+    [InlineData("-0.5 0.5", 5)]
+    [InlineData("0.5 0.5", 6)]
+    [InlineData("0.5 -0.5", 8)]
+    public void AStickWithin15DegreesOfAnAxisSendsTheStraightCode(string stick, int code)
+    {
+        string output = Battle("stick move_Joystick " + stick + "\nwait 0.5\nrelease move_Joystick");
+        MatchCollection codes = Regex.Matches(Game.After(output, "wait 0.5", 2), "walk_cg = ([0-9]+)");
+        Assert.True(codes.Count >= 2);
+        foreach (Match m in codes) Assert.Equal(code.ToString(), m.Groups[1].Value);
     }
 }

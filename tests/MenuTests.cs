@@ -164,4 +164,19 @@ public class MenuTests
         Assert.Matches("\\[0\\] \\{lobbyID = 0 roomName = .+ mapID = 1 ", output);
         Assert.Contains("[0] {itemID = 3 ", Game.After(output, "get GamePlayerInfo.myItemList"));
     }
+
+    [Fact]
+    public void TheBillboardFillsThirtyRowsAtMostAndStillGivesALowerRank()
+    {
+        string data = Game.DataCopy();
+        System.Text.StringBuilder accounts = new System.Text.StringBuilder();
+        for (int i = 40; i > 0; i--) accounts.Append("p" + i + "|pw|玩家" + i + "|0|0|" + i + "|1|0\r\n");
+        File.WriteAllText(Path.Combine(data, "accounts.txt"), accounts.ToString().TrimEnd());
+        string output = Game.Run(Game.Login.Replace("tester", "p5").Replace("pass1", "pw") + "click MainMenuUIControl.clickMenuToBillboard\nwait 0.1\nshow", "--data", data);
+        string rows = Game.After(output, "show");
+        Assert.Contains("label lab_myRank: 您的排名:36", rows);
+        Assert.Contains("label lab_playerNames0: 玩家40\n", rows);
+        Assert.Contains("label lab_playerNames29: 玩家11\n", rows);
+        Assert.DoesNotContain("玩家10\n", rows);
+    }
 }

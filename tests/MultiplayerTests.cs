@@ -13,6 +13,7 @@ public class MultiplayerTests
         string output = Game.Run(Game.Login + "click MainMenuUIControl.clickMenuToMultiMode\nget AdmobInU3D.isShowing\n"
             + "click SelectLobbyUIControl.clickEnterLobby1\nshow\nwait 0.1\nshow\nget SelectMapUIControl.gameMode\n"
             + "get LobbyUIControl.titleMultiplayerMode\nclick LobbyUIControl.clickBackToSelectLobby\nshow\n"
+            + "click SelectLobbyUIControl.clickEnterLobby1\nwait 0.1\nshow\nclick LobbyUIControl.clickBackToSelectLobby\n"
             + "click SelectLobbyUIControl.clickSelectLobbyBackToMenu\nshow");
         Assert.Contains("label lab_maskContent: 进入大区，等待中", Game.After(output, "show"));
         Assert.Contains("PhotonNetwork.Connect 127.0.0.1:5056", output);
@@ -20,7 +21,9 @@ public class MultiplayerTests
         Assert.Contains("gameMode = 2", output);
         Assert.Contains("titleMultiplayerMode (active)", output);
         Assert.Contains("panels: panel_notice, panel_selectLobby\n", Game.After(output, "show", 3));
-        Assert.Contains("panels: panel_notice, panel_mainMenu\n", Game.After(output, "show", 4));
+        Assert.Contains("OnDisconnectedFromPhoton", Game.After(output, "wait 0.1", 2));
+        Assert.Contains("panels: panel_notice, panel_lobby\n", Game.After(output, "show", 4));
+        Assert.Contains("panels: panel_notice, panel_mainMenu\n", Game.After(output, "show", 5));
 
         string failed = Game.Run(Game.Login + Lobby + "show", "--config", "2=127.0.0.1:5055|127.0.0.1:5999");
         Assert.Contains("PhotonNetwork.Connect 127.0.0.1:5999", failed);
@@ -61,10 +64,11 @@ public class MultiplayerTests
         Assert.Contains("label lab_maskContent: 快速加入房间失败，请重试", Game.After(output, "show"));
         Assert.Contains("room.name = RID_alpha", output);
 
-        string lost = Game.Run(Game.Login + Lobby + "room alpha 2 3\nwait 0.1\ncall PhotonNetwork.Disconnect\nwait 3.1\n"
+        string lost = Game.Run(Game.Login + Lobby + "room alpha 2 3\nwait 0.1\ncall PhotonNetwork.Disconnect\nwait 0.1\nshow\nwait 3\n"
             + "click LobbyUIControl.clickJoinRoom roomBar(Clone)\nwait 0.1\nshow\nwait 3.1\n" + CreateRoom + "show");
-        Assert.Contains("label lab_maskContent: 加入房间失败，请重试", Game.After(lost, "show"));
-        Assert.Contains("label lab_maskContent: 创建房间失败，请重试", Game.After(lost, "show", 2));
+        Assert.Contains("label lab_maskContent: 网络连接中...", Game.After(lost, "show"));
+        Assert.Contains("label lab_maskContent: 加入房间失败，请重试", Game.After(lost, "show", 2));
+        Assert.Contains("label lab_maskContent: 创建房间失败，请重试", Game.After(lost, "show", 3));
 
         string quick = Game.Run(Game.Login + Lobby + "room beta 1 3\nwait 0.1\nclick LobbyUIControl.clickQuickJoinRoom\nwait 0.1\nget PhotonNetwork.room.name");
         Assert.Contains("room.name = RID_beta", quick);

@@ -71,4 +71,32 @@ public class StartupTests
         Assert.DoesNotContain("Login.aspx", output);
         Assert.Contains("label lab_maskContent: 客户端发现新版本，请更新。", Game.After(output, "show"));
     }
+
+    [Theory]
+    [InlineData("CSNotice.txt", 3)]
+    [InlineData("MonsterWaveData.txt", 4)]
+    [InlineData("VIPData.txt", 6)]
+    [InlineData("WeaponData.txt", 7)]
+    [InlineData("AIGolbeData.txt", 8)]
+    [InlineData("AIData.txt", 9)]
+    public void EachMissingDataFileStopsTheLoadWithItsCode(string file, int code)
+    {
+        string data = Game.DataCopy();
+        File.Delete(Path.Combine(data, file));
+        string output = Game.Run("wait 1\nget DialogControl.dialogST\nshow", "--data", data);
+        Assert.Contains("dialogST = " + code + "\n", output);
+        Assert.DoesNotContain("panel_login", Game.After(output, "show"));
+    }
+
+    [Fact]
+    public void DataLinesEndingInLFWithBlankLinesReadTheSame()
+    {
+        string data = Game.DataCopy();
+        foreach (string file in Directory.GetFiles(data, "*.txt"))
+            File.WriteAllText(file, File.ReadAllText(file).Replace("\r\n", "\n\n") + "\n");
+        string output = Game.Run(Game.Login + "show\nget Pool_ItemData.itemDataDict.Count\nget Pool_AI.aiDataDict.Count", "--data", data);
+        Assert.Contains("panels: panel_notice, panel_mainMenu", Game.After(output, "show"));
+        Assert.Contains("itemDataDict.Count = 6", output);
+        Assert.Contains("aiDataDict.Count = 4", output);
+    }
 }

@@ -661,16 +661,15 @@ namespace WebServer
 				}
 				return string.CompareOrdinal(x.loginName, y.loginName);
 			});
-			if (ranked.Count > BILLBOARD_MAX_ROWS)
-			{
-				ranked.RemoveRange(BILLBOARD_MAX_ROWS, ranked.Count - BILLBOARD_MAX_ROWS);
-			}
-
+			// The rank is the place in the whole list; the rows stop at BILLBOARD_MAX_ROWS.
 			List<string> rows = new List<string>();
 			int rank = -1;
 			for (int i = 0; i < ranked.Count; i++)
 			{
-				rows.Add(ranked[i].playerName + "," + ranked[i].kills + "," + ranked[i].deaths);
+				if (i < BILLBOARD_MAX_ROWS)
+				{
+					rows.Add(ranked[i].playerName + "," + ranked[i].kills + "," + ranked[i].deaths);
+				}
 				if (ranked[i].loginName == loginName)
 				{
 					rank = i;
