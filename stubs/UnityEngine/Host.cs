@@ -57,7 +57,6 @@ namespace UnityEngine
         {
             Time.deltaTime = Step * Time.timeScale;
             Time.time += Time.deltaTime;
-            Time.frameCount++;
 
             foreach (AsyncOperation op in loads.ToArray()) op.Tick();
 
@@ -244,6 +243,5 @@ namespace UnityEngine
         public static float time;
         public static float deltaTime;
         public static float timeScale = 1f;
-        public static int frameCount;
     }
 }

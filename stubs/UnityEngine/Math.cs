@@ -35,7 +35,6 @@ namespace UnityEngine
         public float z;
 
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-        public Vector3(float x, float y) { this.x = x; this.y = y; z = 0f; }
 
         public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
         public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
@@ -53,8 +52,6 @@ namespace UnityEngine
                 return m > 1E-05f ? this / m : zero;
             }
         }
-
-        public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 
         public static Vector3 Cross(Vector3 a, Vector3 b)
         {
@@ -305,7 +302,5 @@ namespace UnityEngine
         private static System.Random rnd = new System.Random();
 
         public static int Range(int min, int max) { return max > min ? rnd.Next(min, max) : min; }
-
-        public static float Range(float min, float max) { return min + (float)rnd.NextDouble() * (max - min); }
     }
 }

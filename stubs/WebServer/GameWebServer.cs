@@ -69,21 +69,17 @@ namespace WebServer
 		private readonly Dictionary<int, string> configOverrides = new Dictionary<int, string>();
 		private readonly Random rnd = new Random();
 		private int nextAccountID = 1;
-		private string dataFolder;
 
 		private HttpListener listener;
 		private Thread thread;
 
 		public GameWebServer(string dataFolder)
 		{
-			this.dataFolder = dataFolder;
+			DataFolder = dataFolder;
 		}
 
-		public string DataFolder
-		{
-			get { lock (stateLock) { return dataFolder; } }
-			set { lock (stateLock) { dataFolder = value; } }
-		}
+		// Read on every request, so a test may point it at another folder.
+		public string DataFolder { get; set; }
 
 		public int Port { get; private set; }
 
@@ -94,11 +90,6 @@ namespace WebServer
 
 		public void Start()
 		{
-			if (listener != null)
-			{
-				throw new InvalidOperationException("GameWebServer already started");
-			}
-
 			lock (stateLock)
 			{
 				accounts.Clear();
@@ -123,7 +114,6 @@ namespace WebServer
 
 		public void SetConfigLine(int index, string value)
 		{
-			CheckConfigIndex(index);
 			lock (stateLock)
 			{
 				configOverrides[index] = value;
@@ -132,7 +122,6 @@ namespace WebServer
 
 		public string GetConfigLine(int index)
 		{
-			CheckConfigIndex(index);
 			lock (stateLock)
 			{
 				string value;
@@ -165,22 +154,13 @@ namespace WebServer
 			listener = null;
 			if (l != null)
 			{
-				try { l.Stop(); } catch (Exception) { }
-				try { l.Close(); } catch (Exception) { }
+				l.Close();
 			}
 			if (thread != null && thread != Thread.CurrentThread)
 			{
 				thread.Join(2000);
 			}
 			thread = null;
-		}
-
-		private static void CheckConfigIndex(int index)
-		{
-			if (index < 0 || index >= CONFIG_LINES)
-			{
-				throw new ArgumentOutOfRangeException("index", "GetServerConfig.txt has lines 0.." + (CONFIG_LINES - 1));
-			}
 		}
 
 		// ---------------------------------------------------------------- serving
@@ -395,13 +375,13 @@ namespace WebServer
 
 				case "addKillPoints.aspx":
 					acc = Authenticate(query);
-					acc.kills += NonNegative(query["killPoints"]);
+					acc.kills += ToInt(query["killPoints"]);
 					a.Add(Str(acc.kills));
 					return a;
 
 				case "addDeadPoints.aspx":
 					acc = Authenticate(query);
-					acc.deaths += NonNegative(query["deadPoints"]);
+					acc.deaths += ToInt(query["deadPoints"]);
 					a.Add(Str(acc.deaths));
 					return a;
 
@@ -541,10 +521,6 @@ namespace WebServer
 			loginName = Trimmed(loginName);
 			pwd = Trimmed(pwd);
 			playerName = Trimmed(playerName);
-			if (loginName.Length == 0 || pwd.Length == 0 || playerName.Length == 0)
-			{
-				throw new Failure("登录名、密码和昵称不能为空");
-			}
 			CheckName(loginName, "登录名");
 			CheckName(pwd, "密码");
 			CheckName(playerName, "昵称");
@@ -627,17 +603,11 @@ namespace WebServer
 			return null;
 		}
 
-		// Names, passwords and nicknames go into the answer lines (and the billboard's ',' and '|'
-		// records), so they may not hold the characters those formats split on.
 		private static void CheckName(string value, string what)
 		{
 			if (value.Length == 0)
 			{
 				throw new Failure(what + "不能为空");
-			}
-			if (value.IndexOfAny(new char[] { ';', '|', ',', '\r', '\n' }) >= 0)
-			{
-				throw new Failure(what + "含有非法字符");
 			}
 		}
 
@@ -831,16 +801,6 @@ namespace WebServer
 		{
 			float value;
 			float.TryParse(Trimmed(text), NumberStyles.Float, CultureInfo.InvariantCulture, out value);
-			return value;
-		}
-
-		private static int NonNegative(string text)
-		{
-			int value;
-			if (!TryInt(text, out value) || value < 0)
-			{
-				throw new Failure("参数错误");
-			}
 			return value;
 		}
 	}
