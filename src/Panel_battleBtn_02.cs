@@ -26,6 +26,7 @@ public class Panel_battleBtn_02 : MonoBehaviour {
 	public void Reset_show_btn_aim()
 	{
 		btn_aim.SetActive(true);
+		wpManager.SelectedWeapon.aimed = false;
 		reset_slow_false_sniper();
 	}
 

@@ -7,7 +7,6 @@ using System.Collections.Specialized;
 using System.Globalization;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using System.Web;
@@ -88,7 +87,7 @@ namespace WebServer
 			get { return "http://127.0.0.1:" + Port; }
 		}
 
-		public void Start()
+		public void Start(int port)
 		{
 			lock (stateLock)
 			{
@@ -97,11 +96,7 @@ namespace WebServer
 				LoadSeedAccounts();
 			}
 
-			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			Port = ((IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop();
-
+			Port = port;
 			listener = new HttpListener();
 			listener.Prefixes.Add(BaseUrl + "/");
 			listener.Start();
