@@ -60,7 +60,8 @@ namespace UnityEngine
 
             foreach (AsyncOperation op in loads.ToArray()) op.Tick();
 
-            List<MonoBehaviour> all = Behaviours(false);
+            // One list a frame: each phase checks again that a behaviour still runs.
+            List<MonoBehaviour> all = Behaviours();
             foreach (MonoBehaviour b in all)
             {
                 if (b.destroyed || !b.gameObject.activeInHierarchy || b.awoken) continue;
@@ -73,48 +74,45 @@ namespace UnityEngine
                 if (on && !b.enabledSeen) Call(b, "OnEnable");
                 b.enabledSeen = on;
             }
-            foreach (MonoBehaviour b in Behaviours(true))
+            foreach (MonoBehaviour b in all)
             {
-                if (b.started) continue;
+                if (b.started || !Running(b)) continue;
                 b.started = true;
                 Call(b, "Start");
             }
 
-            Phase("FixedUpdate");
-            Phase("Update");
+            Phase(all, "FixedUpdate");
+            Phase(all, "Update");
             RunInvokes();
             RunRoutines();
-            Phase("LateUpdate");
+            Phase(all, "LateUpdate");
 
             Drawn.Clear();
-            Phase("OnGUI");
+            Phase(all, "OnGUI");
             guiPressed = null;
             guiText = null;
 
             RunDestroys();
         }
 
-        private static List<MonoBehaviour> Behaviours(bool runningOnly)
+        private static List<MonoBehaviour> Behaviours()
         {
             List<MonoBehaviour> list = new List<MonoBehaviour>();
             foreach (GameObject go in objects.ToArray())
-            {
-                if (runningOnly && !go.activeInHierarchy) continue;
                 foreach (Component c in go.components.ToArray())
-                {
-                    MonoBehaviour b = c as MonoBehaviour;
-                    if (b == null || b.destroyed) continue;
-                    if (runningOnly && !(b.enabled && b.awoken)) continue;
-                    list.Add(b);
-                }
-            }
+                    if (c is MonoBehaviour && !c.destroyed) list.Add((MonoBehaviour)c);
             return list;
         }
 
-        private static void Phase(string method)
+        private static bool Running(MonoBehaviour b)
         {
-            foreach (MonoBehaviour b in Behaviours(true))
-                if (b.started && !b.destroyed && b.enabled && b.gameObject.activeInHierarchy) Call(b, method);
+            return b.awoken && !b.destroyed && b.enabled && b.gameObject.activeInHierarchy;
+        }
+
+        private static void Phase(List<MonoBehaviour> all, string method)
+        {
+            foreach (MonoBehaviour b in all)
+                if (b.started && Running(b)) Call(b, method);
         }
 
         private static void Call(MonoBehaviour b, string method)
