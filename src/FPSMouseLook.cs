@@ -126,7 +126,7 @@ public class FPSMouseLook : MonoBehaviour
                   print("444444");
                   rotationY = Mathf.Clamp(rotationY, minimumY, maximumY);
              
-               transform.Rotate(JoystickControl.rotateJoyStickY * sensitivityX, 0, 0);
+               transform.Rotate(-JoystickControl.rotateJoyStickY * sensitivityX, 0, 0);
                 
            
            
@@ -135,12 +135,8 @@ public class FPSMouseLook : MonoBehaviour
 
         if (weapManager.SelectedWeapon)
         {
-            // The script is fetched only while none is cached. The cache is cleared once no weapon
-            // is selected.
-            if (!weapScript)
-            {
-                weapScript = weapManager.SelectedWeapon.GetComponent<WeaponScript>();
-            }
+            // The selected weapon's script is taken each frame, so a switch takes its aim.
+            weapScript = weapManager.SelectedWeapon.GetComponent<WeaponScript>();
         }
         else
         {

@@ -21,6 +21,10 @@ public class Panel_battleBtn_02 : MonoBehaviour {
 	public void handle_show_btn_aim(int _index)
 	{
 		btn_aim.SetActive(_index == 17);
+		if (_index != 17)
+		{
+			reset_slow_false_sniper();
+		}
 	}
 
 	public void Reset_show_btn_aim()

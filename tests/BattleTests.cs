@@ -62,10 +62,12 @@ public class BattleTests
     public void SticksAndScreenEdgesSetTheSharedAxes()
     {
         string axes = "wait 0.1\nget JoystickControl.moveJoyStickX\nget JoystickControl.rotateJoyStickX\nget JoystickControl.rotateJoyStickY\n";
+        string pitch = "get FPSMouseLook.transform.localEulerAngles.x MainCamera\nget auto_rotate_limit.cur_state\n";
         string output = Battle("stick move_Joystick 0.5 0.5\n" + axes + "release move_Joystick\nstick LeftJoystick 0.5 0.5\n" + axes
             + "release LeftJoystick\nstick fire_Joystick 0.5 0.5\n" + axes + "release fire_Joystick\nstick rotate_Joystick 0.5 0.5\n" + axes
-            + "release rotate_Joystick\nstick RightJoystick 0 -1\nwait 2.5\nrelease RightJoystick\nget auto_rotate_limit.cur_state\n"
-            + "stick fire_Joystick 0.5 0.5\n" + axes + "release fire_Joystick\n" + axes
+            + "release rotate_Joystick\nstick fire_Joystick 0 1\nwait 8\n" + pitch + "wait 1\n" + pitch + "release fire_Joystick\n"
+            + "stick fire_Joystick 0.5 0.5\n" + axes + "release fire_Joystick\n" + axes + "stick fire_Joystick 0 -1\nwait 16\n" + pitch
+            + "wait 1\n" + pitch + "stick fire_Joystick 0 1\nwait 0.5\n" + pitch + "release fire_Joystick\n"
             + "call JoystickControl.Screen_left_onPress\nget JoystickControl.rotateJoyStickX\ncall JoystickControl.Screen_right_onPress\n"
             + "get JoystickControl.rotateJoyStickX\ncall JoystickControl.Screen_onRelease\nget JoystickControl.isRotateJoyStick");
         Assert.Contains("moveJoyStickX = 0.495", Game.After(output, "get JoystickControl.moveJoyStickX"));
@@ -74,7 +76,15 @@ public class BattleTests
         Assert.Contains("rotateJoyStickY = 0.212", Game.After(output, "get JoystickControl.rotateJoyStickY", 3));
         Assert.Contains("rotateJoyStickX = 1", Game.After(output, "get JoystickControl.rotateJoyStickX", 4));
         Assert.Contains("rotateJoyStickY = 0\n", Game.After(output, "get JoystickControl.rotateJoyStickY", 4));
-        Assert.Contains("cur_state = 100", output);
+        // Up to the upper limit (a negative pitch), held there; down to the lower one, held; back up.
+        string x = "get FPSMouseLook.transform.localEulerAngles.x MainCamera";
+        Assert.Contains("x = 295.53\n", Game.After(output, x));
+        Assert.Contains("cur_state = 100", Game.After(output, "get auto_rotate_limit.cur_state"));
+        Assert.Contains("x = 295.53\n", Game.After(output, x, 2));
+        Assert.Contains("x = 64.408\n", Game.After(output, x, 3));
+        Assert.Contains("cur_state = -100", Game.After(output, "get auto_rotate_limit.cur_state", 3));
+        Assert.Contains("x = 64.408\n", Game.After(output, x, 4));
+        Assert.Contains("x = 59.368\n", Game.After(output, x, 5));
         Assert.Contains("rotateJoyStickX = 0.6", Game.After(output, "get JoystickControl.rotateJoyStickX", 5));
         Assert.Contains("rotateJoyStickY = 0", Game.After(output, "get JoystickControl.rotateJoyStickY", 5));
         Assert.Contains("rotateJoyStickX = 0", Game.After(output, "get JoystickControl.rotateJoyStickX", 6));
@@ -116,13 +126,12 @@ public class BattleTests
         string output = Game.RunIn(folder, Game.Login + Map + "stick RightJoystick 1 0\nwait 1\nrelease RightJoystick\n"
             + "get FPSMouseLook.transform.eulerAngles Player\nslide SetupUIControl.controlProgressBar 0.6\nwait 0.1\n"
             + "stick RightJoystick 1 0\nwait 1\nrelease RightJoystick\nget FPSMouseLook.transform.eulerAngles Player\n"
-            + "stick RightJoystick 0 1\nwait 3\nget FPSMouseLook.rotationY MainCamera\nrelease RightJoystick\n"
-            + "click Panel_SelectRole_ctrl.btn_into__main_wp_New\nclick choose_Wep_frame.choose_me wep_choose_10");
+            + "stick RightJoystick 0 1\nwait 3\nget FPSMouseLook.rotationY MainCamera\nrelease RightJoystick");
         Assert.Contains("eulerAngles = (0, 34.8, 0)", output);
         Assert.Contains("eulerAngles = (0, 104.4, 0)", output);
         Assert.Contains("rotationY = 80", output);
         string aimed = Game.RunIn(folder, Game.Login + Map + "get FPSMouseLook.currentSensitivity MainCamera\n"
-            + "click Panel_battleBtn_02.btn_aim_click\nwait 0.1\nget FPSMouseLook.currentSensitivity MainCamera");
+            + "click SelectGun.switchGun selectGun17\nwait 0.6\nclick Panel_battleBtn_02.btn_aim_click\nwait 0.1\nget FPSMouseLook.currentSensitivity MainCamera");
         Assert.Contains("currentSensitivity = 2.4", Game.After(aimed, "get FPSMouseLook.currentSensitivity MainCamera"));
         Assert.Contains("currentSensitivity = 1.2", Game.After(aimed, "get FPSMouseLook.currentSensitivity MainCamera", 2));
     }
@@ -155,7 +164,7 @@ public class BattleTests
     {
         string reach = "stick move_Joystick 1 0\nwait 3.4\nrelease move_Joystick\nget LadderPlayer.latchedToLadder\n";
         string output = Battle(reach + "stick move_Joystick 1 0\nwait 0.5\nrelease move_Joystick\nget FPScontroller.transform.position\n"
-            + "stick RightJoystick 0 1\nwait 1\nrelease RightJoystick\nstick move_Joystick 1 0\nwait 0.3\nrelease move_Joystick\n"
+            + "stick RightJoystick 0 -1\nwait 1\nrelease RightJoystick\nstick move_Joystick 1 0\nwait 0.3\nrelease move_Joystick\n"
             + "get FPScontroller.transform.position\nclick Panel_battleBtn_02.btn_jump\nwait 0.1\nget LadderPlayer.latchedToLadder");
         Assert.Contains("latchedToLadder = True", Game.After(output, "get LadderPlayer.latchedToLadder"));
         Assert.Contains("position = (8.633, 2.1, 0)", output);
@@ -183,7 +192,8 @@ public class BattleTests
             + "get WeaponScript.aimed weapon17\nshow\nget SniperScope.objectsToDeactivate\nstick fire_Joystick 1 0\nwait 0.1\n"
             + "get JoystickControl.rotateJoyStickX\nrelease fire_Joystick\nclick Panel_battleBtn_02.btn_aim_click\nwait 0.1\nshow\n"
             + "get SniperScope.objectsToDeactivate\nclick Panel_battleBtn_02.btn_aim_click\nclick WeaponManager.fire_knife\n"
-            + "click WeaponManager.auto_reset__from_Knife\nget WeaponScript.aimed weapon17\nget JoystickControl.is_sniper_aiming\nget Panel_battleBtn_02.btn_aim");
+            + "click WeaponManager.auto_reset__from_Knife\nget WeaponScript.aimed weapon17\nget JoystickControl.is_sniper_aiming\nget Panel_battleBtn_02.btn_aim\n"
+            + "click Panel_battleBtn_02.btn_aim_click\nclick SelectGun.switchGun selectGun4\nstick fire_Joystick 1 0\nwait 0.1\nget JoystickControl.rotateJoyStickX");
         Assert.Contains("aimed = True", Game.After(output, "get WeaponScript.aimed weapon17"));
         Assert.Contains("gui: DrawTexture (x:-8, y:0, width:1296, height:720) scope", Game.After(output, "show"));
         Assert.Contains("[0] sniperModel (inactive)\n  [1] crosshair (inactive)", output);
@@ -193,6 +203,7 @@ public class BattleTests
         Assert.Contains("aimed = False", Game.After(output, "get WeaponScript.aimed weapon17", 2));
         Assert.Contains("is_sniper_aiming = False", output);
         Assert.Contains("btn_aim (active)", output);
+        Assert.Contains("rotateJoyStickX = 0.6", Game.After(output, "get JoystickControl.rotateJoyStickX", 2));
     }
 
     [Fact]
