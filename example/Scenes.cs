@@ -293,6 +293,7 @@ static class Scenes
             GameObject gun = Obj("weapon" + i, manager, 0f, 0f, 0.5f);
             WeaponScript script = gun.AddComponent<WeaponScript>();
             script.weaponName = "weapon" + i;
+            script.fireRate = i >= 14 ? 1.25f : (i == 2 || i == 3 ? 0.35f : 0.15f);
             Renderer flash = Obj("muzzleFlash" + i, gun, 0f, 0f, 0.5f).AddComponent<Renderer>();
             gun.AddComponent<MuzzleFlash_ctrl>().MuzzleFlash_rend = flash;
             weapons.allWeapons.Add(script);

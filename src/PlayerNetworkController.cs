@@ -30,6 +30,11 @@ public class PlayerNetworkController : MonoBehaviour {
 		characterAnimation.handle_Move_total(_dir, get_hands_num());
 	}
 
+	public void handle_Fire_T(int _val)
+	{
+		characterAnimation.handle_fire(get_hands_num());
+	}
+
 	public void handle_Knife_T(int _val)
 	{
 		characterAnimation.handle_Knife_hit(get_hands_num());

@@ -207,11 +207,48 @@ public class BattleTests
     }
 
     [Fact]
-    public void AHitBoxAddsItsMaxDamage()
+    public void TheHeldGunFiresAtTheEnemyUnderTheCrosshairAndReloads()
     {
-        string output = Battle("send HitBox.ApplyDamage 30\nget PlayerDamage.hitPoints\nsend HitBox.ApplyDamage 70\nget PlayerDamage.hitPoints");
-        Assert.Contains("hitPoints = 60", Game.After(output, "get PlayerDamage.hitPoints"));
-        Assert.Contains("hitPoints = 0", Game.After(output, "get PlayerDamage.hitPoints", 2));
+        // The crosshair starts on the enemy. Gun 0: damage 30, clip 12 of 90, a shot every 5 frames;
+        // gun 4: damage 45, clip 25; gun 16: clip 1 of 5. The enemy's HitBox adds 10 a shot.
+        string folder = Game.NewFolder();
+        string enter = Game.Login + "click MainMenuUIControl.clickMenuToSingleMode\nclick SelectMapUIControl.clickForCreateRealRoom selectMap1\nwait 1.2\n";
+        string gun0 = "get PlayerDamage.hitPoints\nget WeaponScript.bulletsLeft weapon0\nget WeaponScript.bulletsInReserve weapon0\n";
+        string output = Game.RunIn(folder, enter + gun0 + "wait 0.1333\nget PlayerDamage.hitPoints\n"
+            + "get MuzzleFlash_ctrl.MuzzleFlash_rend.enabled weapon0\nget MuzzleFlash_ctrl.MuzzleFlash_rend.enabled tp_gun\n"
+            + "wait 1\n" + gun0 + "wait 1\n" + gun0 + "wait 2\n" + gun0 + "stick RightJoystick 1 0\nwait 0.3\nrelease RightJoystick\n"
+            + "wait 1\n" + gun0 + "click Panel_SelectRole_ctrl.btn_into__main_wp_New\nclick choose_Wep_frame.choose_me wep_choose_04");
+        string hp = "get PlayerDamage.hitPoints", left = "get WeaponScript.bulletsLeft weapon0", reserve = "get WeaponScript.bulletsInReserve weapon0";
+        Assert.Contains("hitPoints = 60", Game.After(output, hp));
+        Assert.Contains("bulletsLeft = 11", Game.After(output, left));
+        Assert.Contains("bulletsInReserve = 78", Game.After(output, reserve));
+        Assert.Contains("trigger fire_2_trigger", Game.After(output, "wait 0.1333"));
+        Assert.Contains("hitPoints = 20", Game.After(output, hp, 2));
+        Assert.Contains("enabled = True", Game.After(output, "get MuzzleFlash_ctrl.MuzzleFlash_rend.enabled weapon0"));
+        Assert.Contains("enabled = True", Game.After(output, "get MuzzleFlash_ctrl.MuzzleFlash_rend.enabled tp_gun"));
+        Assert.Equal(6, Count(Game.After(output, "wait 1", 2), "trigger fire_2_trigger"));
+        Assert.Contains("hitPoints = 0", Game.After(output, hp, 3));
+        Assert.Contains("bulletsLeft = 4", Game.After(output, left, 2));
+        Assert.Contains("bulletsLeft = 0", Game.After(output, left, 3));
+        Assert.Contains("bulletsInReserve = 78", Game.After(output, reserve, 3));
+        Assert.Contains("bulletsLeft = 9", Game.After(output, left, 4));
+        Assert.Contains("bulletsInReserve = 66", Game.After(output, reserve, 4));
+        Assert.DoesNotContain("trigger", Game.After(output, "wait 1", 4));
+        Assert.Contains("bulletsLeft = 9", Game.After(output, left, 5));
+
+        string walkBehindTheWall = "stick move_Joystick 1 0\nwait 1\nrelease move_Joystick\nwait 0.6\nstick fire_Joystick -1 0\nwait 0.5333\nrelease fire_Joystick\n";
+        string second = Game.RunIn(folder, enter + "get PlayerDamage.hitPoints\nget WeaponScript.bulletsLeft weapon4\nclick SelectGun.switchGun selectGun16\n"
+            + "wait 10\nget WeaponScript.bulletsLeft weapon16\nget WeaponScript.bulletsInReserve weapon16\nwait 2\nclick SelectGun.switchGun selectGun4\n"
+            + "wait 0.6\n" + walkBehindTheWall + "get WeaponScript.bulletsLeft weapon4\nwait 1\nget WeaponScript.bulletsLeft weapon4");
+        Assert.Contains("hitPoints = 45", second);
+        Assert.Contains("bulletsLeft = 24", Game.After(second, "get WeaponScript.bulletsLeft weapon4"));
+        Assert.Equal(5, Count(Game.After(second, "wait 10"), "trigger fire_2_trigger"));
+        Assert.Contains("bulletsLeft = 0", second);
+        Assert.Contains("bulletsInReserve = 0", second);
+        Assert.DoesNotContain("trigger", Game.After(second, "wait 2"));
+        Assert.Contains("bulletsLeft = 22", Game.After(second, "get WeaponScript.bulletsLeft weapon4", 2));
+        Assert.DoesNotContain("trigger", Game.After(second, "wait 1", 3));
+        Assert.Contains("bulletsLeft = 22", Game.After(second, "get WeaponScript.bulletsLeft weapon4", 3));
     }
 
     [Fact]
