@@ -27,7 +27,7 @@ static class Scenes
         "panel_mainMenu: btn_modifyName",
         "panel_modifyName: input_modifyName",
         "panel_shop: lab_yxb lab_kob panel_exchange sign_not_enough sprite_itemsName lab_itemsIntro lab_itemsPrice go_KOB go_YXB"
-            + " label_price sign_YXB_money sign_KOB_money sign_hasBought boxCol_s lab_your_money bar_shopBG btn_gun btn_coin",
+            + " label_price sign_YXB_money sign_KOB_money sign_hasBought lab_your_money bar_shopBG btn_gun btn_coin",
         "panel_exchange: input_exchangeKOB",
         "panel_billboard: lab_myRank billboardItems lab_playerNames lab_kills lab_deaths",
         "panel_setup: musicProgressBar controlProgressBar",
@@ -38,24 +38,27 @@ static class Scenes
         "panel_battle: panel_selectTeam",
         "panel_selectTeam: Texture_police_obj Texture_bandit_obj btn_choose_police_obj btn_choose_bandit_obj mask_dark_police_obj"
             + " mask_dark_bandit_obj selectTeamBarParent lab_police_num lab_bandit_num",
-        "battleButtons: btn_aim btn_handbomb",
+        "battleButtons: btn_aim btn_handbomb btn_main_wp btn_assitant_wp",
         "panel_message: ui_input_words sign_No_account_obj",
         "dialog_Shop: lab_parent_no_jijei lab_parent_yes_jijei",
         "lab_parent_no_jijei: lab_contents_no_jijei",
         "lab_parent_yes_jijei: lab_contents_yes_jijei",
         "choose_Wep_frame: total_itween_obj topic_label",
-        "total_itween_obj: all_Pages all_weps_mask all_locked_sign all_useing_sign all_weps_boxCollider all_weps_autoColor wep_choose",
+        "total_itween_obj: all_Pages all_weps_mask all_locked_sign all_useing_sign all_weps_autoColor wep_choose",
     };
 
-    static readonly string[] startInactive = { "lab_about_02", "sign_No_account_obj", "choose_Wep_frame", "dialog_Shop", "prefabs" };
+    static readonly string[] startInactive =
+    {
+        "lab_about_02", "sign_No_account_obj", "choose_Wep_frame", "dialog_Shop", "prefabs", "btn_main_wp", "btn_assitant_wp", "all_Pages2"
+    };
 
     static readonly Dictionary<string, int> arraySizes = new Dictionary<string, int>
     {
         { "sprite_itemsName", 8 }, { "lab_itemsIntro", 8 }, { "lab_itemsPrice", 8 }, { "go_KOB", 8 }, { "go_YXB", 8 },
         { "billboardItems", 30 }, { "lab_playerNames", 30 }, { "lab_kills", 30 }, { "lab_deaths", 30 },
-        { "label_price", 11 }, { "sign_YXB_money", 11 }, { "sign_KOB_money", 11 }, { "sign_hasBought", 11 }, { "boxCol_s", 11 },
+        { "label_price", 11 }, { "sign_YXB_money", 11 }, { "sign_KOB_money", 11 }, { "sign_hasBought", 11 },
         { "lab_contents_no_jijei", 11 }, { "lab_contents_yes_jijei", 11 }, { "all_Pages", 3 },
-        { "all_weps_mask", 11 }, { "all_locked_sign", 11 }, { "all_useing_sign", 11 }, { "all_weps_boxCollider", 11 }, { "all_weps_autoColor", 11 },
+        { "all_weps_mask", 11 }, { "all_locked_sign", 11 }, { "all_useing_sign", 11 }, { "all_weps_autoColor", 11 },
     };
 
     static Dictionary<string, string> parents;
@@ -136,13 +139,15 @@ static class Scenes
         ui.GetComponent<BattleUIControl>().enabled = false;
         Add<NoticeUIControl>("lab_notice", "lab_notice");
         Add<Panel_message_ctrl>("panel_message", "panel_message");
-        Add<Panel_Shop_ctrl>("panel_shop", "panel_shop");
+        Panel_Shop_ctrl shop = Add<Panel_Shop_ctrl>("panel_shop", "panel_shop");
         Add<Dialog_Shop_ctrl>("dialog_Shop", "dialog_Shop");
         Add<totalALL_net>("totalALL_net", "");
         Add<IAPTools>("IAPTools", "");
         Add<Panel_battleBtn_02>("battleButtons", "");
+        Add<SelectGun>("btn_main_wp", "btn_main_wp");
+        Add<SelectGun>("btn_assitant_wp", "btn_assitant_wp");
         Add<Panel_ZhenYin>("panel_selectTeam", "panel_selectTeam");
-        Add<choose_Wep_frame>("choose_Wep_frame", "");
+        choose_Wep_frame frame = Add<choose_Wep_frame>("choose_Wep_frame", "");
 
         // What the scene's inspector holds besides names.
         WebLogic webLogic = UnityEngine.Object.FindObjectOfType(typeof(WebLogic)) as WebLogic;
@@ -168,10 +173,13 @@ static class Scenes
             Make("bar_shopBGMoney" + i, "bar_shopBG");
             Make("btn_coin_0" + i, "btn_coin");
         }
+        // The colliders the game locks are the buttons' own.
+        shop.boxCol_s = new BoxCollider[11];
+        frame.all_weps_boxCollider = new BoxCollider[11];
         for (int i = 1; i <= 10; i++)
         {
-            Make("btn_gun_" + i.ToString("00"), "btn_gun");
-            Make("wep_choose_" + i.ToString("00"), "wep_choose");
+            shop.boxCol_s[i] = Add<BoxCollider>("btn_gun_" + i.ToString("00"), "btn_gun");
+            frame.all_weps_boxCollider[i] = Add<BoxCollider>("wep_choose_" + i.ToString("00"), "wep_choose");
         }
         Counter("lab_your_money", 201);
         Counter("lab_police_num", 401);
@@ -183,9 +191,8 @@ static class Scenes
         EventDelegate.Add(setup.musicProgressBar.onChange, setup.musicOnValueChanged);
         EventDelegate.Add(setup.controlProgressBar.onChange, setup.controlSenseOnValueChanged);
         help.helpImgNow.mainTexture = help.helpImgs[0];
-        Panel_Shop_ctrl shop = Find("panel_shop").GetComponent<Panel_Shop_ctrl>();
         for (int i = 1; i < shop.label_price.Length; i++) Counter(shop.label_price[i].name, 100 + i);
-        foreach (auto_color c in Find("choose_Wep_frame").GetComponent<choose_Wep_frame>().all_weps_autoColor)
+        foreach (auto_color c in frame.all_weps_autoColor)
             Add<UISprite>(c.gameObject);
     }
 
@@ -204,6 +211,7 @@ static class Scenes
         {
             holder = new GameObject("prefabs");
             holder.SetActive(false);
+            UnityEngine.Object.DontDestroyOnLoad(holder);
         }
         GameObject go = new GameObject(name);
         go.transform.parent = holder.transform;
@@ -335,8 +343,6 @@ static class Scenes
         sticks.AddComponent<auto_rotate_limit>();
         foreach (string name in new string[] { "LeftJoystick", "RightJoystick", "fire_Joystick", "rotate_Joystick", "move_Joystick" })
             Obj(name, sticks, 0f, 0f, 0f).AddComponent<EasyJoystick>();
-        foreach (string name in new string[] { "btn_main_wp", "btn_assitant_wp" })
-            Obj(name, null, 0f, 0f, 0f).AddComponent<SelectGun>().gameObject.SetActive(false);
         for (int i = 0; i < 18; i++) Obj("selectGun" + i, null, 0f, 0f, 0f).AddComponent<SelectGun>().gunID = i;
         GameObject bombIcon = Obj("handbombIcon", null, 0f, 0f, 0f);
         auot_check_handbomb bombCheck = bombIcon.AddComponent<auot_check_handbomb>();

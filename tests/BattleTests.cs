@@ -276,21 +276,24 @@ public class BattleTests
     public void ChoosingAWeaponSavesItAndTheWeaponButtonsTakeIt()
     {
         string folder = Game.NewFolder();
-        string output = Game.RunIn(folder, Game.Login + Map + "click Panel_SelectRole_ctrl.btn_into__main_wp_New\nwait 0.6\nshow\n"
+        string output = Game.RunIn(folder, Game.Login + "click Panel_SelectRole_ctrl.btn_into__main_wp_New\nwait 0.6\nshow\n"
             + "get choose_Wep_frame.all_locked_sign\nget choose_Wep_frame.all_weps_mask\nget choose_Wep_frame.all_useing_sign\n"
-            + "get choose_Wep_frame.total_itween_obj.transform.localScale\nclick choose_Wep_frame.btn_next_page\nget choose_Wep_frame.all_Pages\n"
-            + "click choose_Wep_frame.btn_next_page\nget choose_Wep_frame.all_Pages\nclick choose_Wep_frame.choose_me wep_choose_10\n"
-            + "get choose_Wep_frame.gameObject\nget Panel_battleBtn_02.btn_main_wp.gunID\nclick Panel_battleBtn_02.btn_into__assitant_wp\nshow\n"
+            + "get choose_Wep_frame.total_itween_obj.transform.localScale\nget choose_Wep_frame.all_Pages\nclick choose_Wep_frame.btn_next_page\n"
+            + "get choose_Wep_frame.all_Pages\nclick choose_Wep_frame.btn_next_page\nget choose_Wep_frame.all_Pages\n"
+            + "click choose_Wep_frame.choose_me wep_choose_10\nget choose_Wep_frame.gameObject\n" + Map + "get Panel_battleBtn_02.btn_main_wp.gunID\n"
+            + "get WeaponManager.cur_gun\nclick Panel_battleBtn_02.btn_into__assitant_wp\nshow\n"
             + "click choose_Wep_frame.choose_me wep_choose_04\nget Panel_battleBtn_02.btn_assitant_wp.gunID");
         Assert.Contains("label topic_label: 主武器选择", Game.After(output, "show"));
         Assert.Contains("[10] all_locked_sign10 (inactive)", output);
         Assert.Contains("[10] all_weps_mask10 (inactive)", output);
         Assert.Contains("[1] all_useing_sign1 (active)\n  [2] all_useing_sign2 (inactive)", output);
         Assert.Contains("localScale = (1.143, 1.453, 1.143)", output);
-        Assert.Contains("[1] all_Pages1 (inactive)\n  [2] all_Pages2 (active)", Game.After(output, "get choose_Wep_frame.all_Pages"));
-        Assert.Contains("[1] all_Pages1 (active)\n  [2] all_Pages2 (inactive)", Game.After(output, "get choose_Wep_frame.all_Pages", 2));
+        Assert.Contains("[1] all_Pages1 (active)\n  [2] all_Pages2 (inactive)", Game.After(output, "get choose_Wep_frame.all_Pages"));
+        Assert.Contains("[1] all_Pages1 (inactive)\n  [2] all_Pages2 (active)", Game.After(output, "get choose_Wep_frame.all_Pages", 2));
+        Assert.Contains("[1] all_Pages1 (active)\n  [2] all_Pages2 (inactive)", Game.After(output, "get choose_Wep_frame.all_Pages", 3));
         Assert.Contains("choose_Wep_frame (inactive)", output);
         Assert.Contains("btn_main_wp.gunID = 17", output);
+        Assert.Contains("cur_gun = weapon17 (active)", output);
         Assert.Contains("label topic_label: 副武器选择", Game.After(output, "show", 2));
         Assert.Contains("btn_assitant_wp.gunID = 4", output);
         string prefs = System.IO.File.ReadAllText(System.IO.Path.Combine(folder, "PlayerPrefs.txt"));

@@ -6,15 +6,19 @@ public class MenuTests
     [Fact]
     public void TheGunShopSellsAGunForTheMoneyAndAddsKOCoinsAsTheBuildSays()
     {
+        // Every gun is bought at login (for_test), so its button's collider is off: the sale is reached by a call.
         string shop = Game.Login + "click MainMenuUIControl.clickMenuToShop\nget Panel_Shop_ctrl.sign_hasBought\n"
-            + "click Panel_Shop_ctrl.btn_shop_gun_Total btn_gun_05\nget Dialog_Shop_ctrl.lab_contents_no_jijei\n"
-            + "click Dialog_Shop_ctrl.btn_sure__total\nwait 0.1\nshow\nclick Panel_Shop_ctrl.btn_shop_gun_Total btn_gun_10\n"
+            + "click Panel_Shop_ctrl.btn_shop_gun_Total btn_gun_05\nget Dialog_Shop_ctrl.gameObject\n"
+            + "call Panel_Shop_ctrl.btn_shop_gun_Total btn_gun_05\nget Dialog_Shop_ctrl.lab_contents_no_jijei\n"
+            + "click Dialog_Shop_ctrl.btn_sure__total\nwait 0.1\nshow\ncall Panel_Shop_ctrl.btn_shop_gun_Total btn_gun_10\n"
             + "get Panel_Shop_ctrl.sign_not_enough\nwait 3.1\nget Panel_Shop_ctrl.sign_not_enough\n"
             + "click Panel_Shop_ctrl.btn_shop_Coin_KO_Total btn_coin_01\nclick Dialog_Shop_ctrl.btn_sure__total\n"
             + "get totalALL_net.your_money\nget Panel_Shop_ctrl.gameObject";
         string folder = Game.NewFolder();
         string output = Game.RunIn(folder, shop);
         Assert.Contains("[10] sign_hasBought10 (active)", output);
+        Assert.Contains("click refused: the collider of btn_gun_05 is disabled", output);
+        Assert.Contains("gameObject = dialog_Shop (inactive)", output);
         Assert.Contains("[5] lab_contents_no_jijei5 (active)", Game.After(output, "get Dialog_Shop_ctrl.lab_contents_no_jijei"));
         Assert.Contains("web: YXBBuyGun.aspx -> 1", output);
         Assert.Contains("label lab_your_money: 3700", Game.After(output, "show"));

@@ -127,9 +127,14 @@ public class MultiplayerTests
     public void LeavingTheRoomTurnsTheBattlePanelOffAndTheListenerOn()
     {
         string output = Game.Run(Game.Login + Lobby + CreateRoom + "wait 2\nget LobbyUIControl.ngui_audioListener.enabled\n"
-            + "call PhotonNetwork.LeaveRoom\nwait 0.1\nshow\nget LobbyUIControl.ngui_audioListener.enabled");
+            + "call PhotonNetwork.LeaveRoom\nwait 0.1\nshow\nget LobbyUIControl.ngui_audioListener.enabled\n" + CreateRoom
+            + "wait 2\nstick move_Joystick 1 0\nwait 0.5\nrelease move_Joystick");
         Assert.Contains("enabled = False", Game.After(output, "get LobbyUIControl.ngui_audioListener.enabled"));
         Assert.DoesNotContain("panel_battle", Game.After(output, "show"));
         Assert.Contains("enabled = True", Game.After(output, "get LobbyUIControl.ngui_audioListener.enabled", 2));
+        // Another room's map replaces the first one.
+        Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(output, "Loaded level Map03").Count);
+        Assert.Contains("walk_cg = 4", Game.After(output, "wait 0.5", 2));
+        Assert.DoesNotContain("Exception", output);
     }
 }

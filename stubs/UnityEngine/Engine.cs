@@ -56,6 +56,7 @@ namespace UnityEngine
             Host.loads.Remove(this);
             Application.loadedLevelName = level;
             Console.WriteLine("Loaded level " + level);
+            Host.DestroyScene();
             if (Host.SceneLoader != null) Host.SceneLoader(level);
             isDone = true;
         }

@@ -212,6 +212,13 @@ namespace UnityEngine
             }
         }
 
+        // A scene load destroys the objects of the scene before, but those marked DontDestroyOnLoad.
+        internal static void DestroyScene()
+        {
+            foreach (GameObject go in objects.ToArray())
+                if (go.transform.parent == null && !go.keepOnLoad) DestroyNow(go);
+        }
+
         private static void DestroyNow(Object obj)
         {
             GameObject go = obj as GameObject;

@@ -35,8 +35,10 @@ namespace UnityEngine
             if (!IsNull(obj)) Host.ScheduleDestroy(obj, Time.time + t);
         }
 
+        // Keeps the object's game object, with its children.
         public static void DontDestroyOnLoad(Object target)
         {
+            if (target is Component) target = ((Component)target).gameObject;
             if (!IsNull(target)) target.keepOnLoad = true;
         }
 

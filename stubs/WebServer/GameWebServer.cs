@@ -18,7 +18,6 @@ namespace WebServer
 		// The stand-in's own rate for KOBExchangeYXB.aspx: one KO coin (gold) gives this many game coins (silver).
 		private const int YXB_PER_KOB = 100;
 		private const int QUICK_REG_SILVER = 1000;
-		private const int BILLBOARD_MAX_ROWS = 30;
 		private const string DATE_FORMAT = "yyyy-MM-dd HH:mm:ss";
 		private static readonly DateTime UNLIMITED_END = new DateTime(2099, 12, 31, 23, 59, 59);
 		private const int CONFIG_LINES = 13;
@@ -626,15 +625,12 @@ namespace WebServer
 				}
 				return string.CompareOrdinal(x.loginName, y.loginName);
 			});
-			// The rank is the place in the whole list; the rows stop at BILLBOARD_MAX_ROWS.
+			// Every ranked row; the rank is the place in the list.
 			List<string> rows = new List<string>();
 			int rank = -1;
 			for (int i = 0; i < ranked.Count; i++)
 			{
-				if (i < BILLBOARD_MAX_ROWS)
-				{
-					rows.Add(ranked[i].playerName + "," + ranked[i].kills + "," + ranked[i].deaths);
-				}
+				rows.Add(ranked[i].playerName + "," + ranked[i].kills + "," + ranked[i].deaths);
 				if (ranked[i].loginName == loginName)
 				{
 					rank = i;
