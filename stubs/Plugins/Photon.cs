@@ -19,11 +19,11 @@ namespace Photon
     }
 }
 
-public enum ConnectionState { Disconnected, Connecting, Connected, Disconnecting, InitializingApplication }
+public enum ConnectionState { Disconnected, Connected }
 
 public class ServerSettings
 {
-    public enum HostingOption { NotSet, PhotonCloud, SelfHosted, OfflineMode }
+    public enum HostingOption { NotSet, SelfHosted, OfflineMode }
 
     public HostingOption HostType = HostingOption.NotSet;
     public string AppID = "self-hosted";
@@ -38,8 +38,6 @@ public class PhotonPlayer
     {
         foreach (object key in propertiesToSet.Keys) customProperties[key] = propertiesToSet[key];
     }
-
-    public override string ToString() { return name; }
 }
 
 public class RoomInfo
@@ -64,12 +62,17 @@ public class RoomInfo
         foreach (string key in propsListedInLobby) info.customProperties[key] = customProperties[key];
         return info;
     }
-
-    public override string ToString() { return name + " " + playerCount + "/" + maxPlayers; }
 }
 
 public class Room : RoomInfo
 {
+    internal Room(string name, int maxPlayers, ExitGames.Client.Photon.Hashtable props, string[] propsInLobby)
+    {
+        this.name = name;
+        this.maxPlayers = maxPlayers;
+        customProperties = props;
+        propsListedInLobby = propsInLobby;
+    }
 }
 
 // A server the host started at an address.
@@ -100,11 +103,7 @@ public class PhotonServer
     {
         PhotonPlayer creator = new PhotonPlayer();
         creator.name = name + "_owner";
-        Room room = new Room();
-        room.name = name;
-        room.maxPlayers = maxPlayers;
-        room.customProperties = props;
-        room.propsListedInLobby = propsInLobby;
+        Room room = new Room(name, maxPlayers, props, propsInLobby);
         room.players.Add(creator);
         rooms.Add(room);
         PhotonNetwork.RoomListChanged(this);
@@ -229,13 +228,9 @@ public static class PhotonNetwork
             Queue("OnPhotonCreateRoomFailed", null);
             return;
         }
-        Room r = new Room();
-        r.name = roomName;
+        Room r = new Room(roomName, maxPlayers, customRoomProperties, propsToListInLobby);
         r.visible = isVisible;
         r.open = isOpen;
-        r.maxPlayers = maxPlayers;
-        r.customProperties = customRoomProperties;
-        r.propsListedInLobby = propsToListInLobby;
         server.rooms.Add(r);
         Enter(r);
         Queue("OnCreatedRoom", null);

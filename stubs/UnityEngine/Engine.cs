@@ -25,7 +25,6 @@ namespace UnityEngine
 
     public static class Application
     {
-        public static string loadedLevelName = string.Empty;
         public static ThreadPriority backgroundLoadingPriority = ThreadPriority.BelowNormal;
 
         public static AsyncOperation LoadLevelAsync(string levelName)
@@ -54,7 +53,6 @@ namespace UnityEngine
             progress = Math.Min(1f, progress + 0.25f);
             if (progress < 1f) return;
             Host.loads.Remove(this);
-            Application.loadedLevelName = level;
             Console.WriteLine("Loaded level " + level);
             Host.DestroyScene();
             if (Host.SceneLoader != null) Host.SceneLoader(level);
@@ -139,14 +137,11 @@ namespace UnityEngine
     {
         private static HttpClient client = new HttpClient(new HttpClientHandler { UseProxy = false }) { Timeout = TimeSpan.FromSeconds(10) };
 
-        public string url;
         public string text = string.Empty;
         public string error;
-        public bool isDone = true;
 
         public WWW(string url)
         {
-            this.url = url;
             try
             {
                 HttpResponseMessage response = client.Send(new HttpRequestMessage(HttpMethod.Get, url));
@@ -172,9 +167,8 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool isPlaying;
 
-        public void Play() { isPlaying = true; }
+        public void Play() { }
     }
 
     public class AudioListener : Behaviour
@@ -214,7 +208,6 @@ namespace UnityEngine
     {
         private string state = string.Empty;
         private Dictionary<string, int> ints = new Dictionary<string, int>();
-        private HashSet<string> triggers = new HashSet<string>();
 
         public void CrossFade(string stateName, float transitionDuration)
         {
@@ -230,16 +223,8 @@ namespace UnityEngine
             if (value != 0 && value != old) Console.WriteLine("Animator " + this.name + ": " + name + " = " + value);
         }
 
-        public int GetInteger(string name)
-        {
-            int v;
-            ints.TryGetValue(name, out v);
-            return v;
-        }
-
         public void SetTrigger(string name)
         {
-            triggers.Add(name);
             Console.WriteLine("Animator " + this.name + ": trigger " + name);
         }
 
@@ -265,7 +250,6 @@ namespace UnityEngine
     public class Animation : Behaviour
     {
         private Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
-        public string playing;
 
         public AnimationState this[string name]
         {
@@ -277,7 +261,7 @@ namespace UnityEngine
             }
         }
 
-        public void CrossFade(string animation, float fadeLength) { playing = animation; }
+        public void CrossFade(string animation, float fadeLength) { }
     }
 
     public class Camera : Behaviour

@@ -172,7 +172,6 @@ namespace UnityEngine
             object w = c.waitFor;
             if (w is WaitForSeconds) return Time.time + 0.0001f >= c.resumeAt;
             if (w is AsyncOperation) return ((AsyncOperation)w).isDone;
-            if (w is Coroutine) return ((Coroutine)w).done;
             return true;
         }
 
@@ -194,7 +193,6 @@ namespace UnityEngine
             }
             c.waitFor = c.routine.Current;
             if (c.waitFor is WaitForSeconds) c.resumeAt = Time.time + ((WaitForSeconds)c.waitFor).seconds;
-            if (c.waitFor is IEnumerator) c.waitFor = StartRoutine(c.owner, (IEnumerator)c.waitFor);
         }
 
         internal static void ScheduleDestroy(Object obj, float time)

@@ -44,12 +44,7 @@ namespace UnityEngine
 
         internal Object CloneFields() { return (Object)MemberwiseClone(); }
 
-        public static Object Instantiate(Object original)
-        {
-            GameObject go = original as GameObject;
-            if (go == null) return original.CloneFields();
-            return Cloner.CloneTree(go);
-        }
+        public static Object Instantiate(Object original) { return Cloner.CloneTree((GameObject)original); }
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {

@@ -83,7 +83,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public Vector3 point;
         public float distance;
 
         public Transform transform { get { return collider == null ? null : collider.transform; } }
@@ -143,7 +142,6 @@ namespace UnityEngine
                 RaycastHit h = new RaycastHit();
                 h.collider = c;
                 h.distance = distance;
-                h.point = origin + dir * distance;
                 hits.Add(h);
             }
             hits.Sort(delegate(RaycastHit a, RaycastHit b) { return a.distance.CompareTo(b.distance); });

@@ -61,9 +61,9 @@ namespace WebServer
 			public Failure(string reason) : base(reason) { }
 		}
 
+		private readonly string dataFolder;
 		private readonly object stateLock = new object();
 		private readonly List<Account> accounts = new List<Account>();
-		private readonly List<string> suggestions = new List<string>();
 		private readonly Dictionary<int, string> configOverrides = new Dictionary<int, string>();
 		private readonly Random rnd = new Random();
 		private int nextAccountID = 1;
@@ -73,11 +73,8 @@ namespace WebServer
 
 		public GameWebServer(string dataFolder)
 		{
-			DataFolder = dataFolder;
+			this.dataFolder = dataFolder;
 		}
-
-		// Read on every request, so a test may point it at another folder.
-		public string DataFolder { get; set; }
 
 		public int Port { get; private set; }
 
@@ -242,7 +239,7 @@ namespace WebServer
 		// The file's text, or null when it is not in the data folder.
 		private string ReadDataFile(string name)
 		{
-			string file = Path.Combine(DataFolder, name);
+			string file = Path.Combine(dataFolder, name);
 			if (!File.Exists(file))
 			{
 				return null;
@@ -468,7 +465,6 @@ namespace WebServer
 					string loginName = query["playerLoginName"] ?? string.Empty;
 					string playerName = query["playerName"] ?? string.Empty;
 					string data = query["data"] ?? string.Empty;
-					suggestions.Add(loginName + " (" + playerName + "): " + data);
 					Console.WriteLine("playerSuggestions: " + loginName + " (" + playerName + "): " + data);
 					return a;
 			}
