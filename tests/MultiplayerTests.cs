@@ -94,6 +94,7 @@ public class MultiplayerTests
             + "get PhotonNetwork.player.customProperties\nget BattleUIControl.main_gun_01_index\nget Panel_ZhenYin.btn_choose_police_obj\n"
             + "get Panel_ZhenYin.btn_choose_bandit_obj\nget BattleUIControl.mapID");
         Assert.Contains("Loaded level Map03", output);
+        Assert.Equal(3, System.Text.RegularExpressions.Regex.Matches(Game.After(output, "wait 2"), "Player connected").Count);
         string battle = Game.After(output, "show");
         Assert.Contains("panels: panel_notice, panel_battle, panel_selectTeam\n", battle);
         Assert.Contains("label lab_playerName: bob\nlabel lab_playerName: tom\n", battle);

@@ -167,7 +167,11 @@ public static class PhotonNetwork
         c.method = method;
         c.arg = arg;
         queue.Add(c);
-        if (dispatcher == null) dispatcher = new GameObject("PhotonMono");
+        if (dispatcher == null)
+        {
+            dispatcher = new GameObject("PhotonMono");
+            UnityEngine.Object.DontDestroyOnLoad(dispatcher);
+        }
         if (dispatcher.GetComponent<PhotonDispatcher>() == null) dispatcher.AddComponent<PhotonDispatcher>();
     }
 
