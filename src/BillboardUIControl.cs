@@ -37,7 +37,8 @@ public class BillboardUIControl : MonoBehaviour {
    
    public void setBillboardData(string billboardData, int myRank) {
       // An empty string still splits into one empty record, so the row code below must cope with a
-      // missing comma.
+      // missing comma. The rows are emptied first, so a shorter list leaves none of the last one.
+      Start();
       string[] array = billboardData.Split(new char[]{'|'}); //用|分隔开来获取排名数据
 	  
       for (int i = 0; i < array.Length; i++) {
@@ -45,8 +46,11 @@ public class BillboardUIControl : MonoBehaviour {
          if (i >= 30) {
             break;
          }
-         // Each record needs at least three comma-separated fields, or indexing below throws.
+         // A record without three comma-separated fields leaves its row empty.
          string[] array2 = array[i].Split(new char[]{','});
+         if (array2.Length < 3) {
+            continue;
+         }
          lab_playerNames[i].text = array2[0].Trim();
          lab_kills[i].text = array2[1].Trim();
          lab_deaths[i].text = array2[2].Trim();

@@ -235,12 +235,12 @@ public class DialogControl : MonoBehaviour {
    }
    
    public void showBuyItemResultDialogFailed() {
-      lab_content.text = "购买u6210功";
+      lab_content.text = "购买失败";
       panel_Dialog.SetActive(true);
    }
    
    public void showNewVersionNeedForceUpdate() {
-      lab_content.text = "购买u6210功";
+      lab_content.text = "客户端发现新版本，请更新。";
       panel_Dialog.SetActive(true);
    }
    

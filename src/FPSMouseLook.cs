@@ -122,11 +122,13 @@ public class FPSMouseLook : MonoBehaviour
         else
         {
            
+                  float lastRotationY = rotationY;
                   rotationY += JoystickControl.rotateJoyStickY * sensitivityY;
                   print("444444");
                   rotationY = Mathf.Clamp(rotationY, minimumY, maximumY);
              
-               transform.Rotate(-JoystickControl.rotateJoyStickY * sensitivityX, 0, 0);
+               // Turns by the clamped change, so the pitch stays within [minimumY, maximumY].
+               transform.Rotate(lastRotationY - rotationY, 0, 0);
                 
            
            

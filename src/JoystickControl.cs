@@ -59,12 +59,16 @@ public class JoystickControl : MonoBehaviour
    }
    
    /// <summary>
-   /// These handlers are never removed, so each enable adds them again and a destroyed object stays
-   /// subscribed.
+   /// The handlers are added on enable and removed on disable, which a destroy also runs.
    /// </summary>
    private void OnEnable() {
       EasyJoystick.On_JoystickMove += OnJoystickMove; //每帧都要执行
       EasyJoystick.On_JoystickMoveEnd += OnJoystickMoveEnd;
+   }
+   
+   private void OnDisable() {
+      EasyJoystick.On_JoystickMove -= OnJoystickMove;
+      EasyJoystick.On_JoystickMoveEnd -= OnJoystickMoveEnd;
    }
    
    public void On_TouchStart(Gesture gesture) {

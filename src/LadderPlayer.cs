@@ -62,10 +62,14 @@ public class LadderPlayer : MonoBehaviour {
 			UnlatchLadder();
 			BattleUIControl.isStartJump = false;
 		}
+		if (!latchedToLadder)
+		{
+			return;
+		}
 
 		Vector3 climbMovement = climbDirection.normalized;
-		// The climb rate comes from the joystick's horizontal axis.
-		climbMovement *= JoystickControl.moveJoyStickX;
+		// The climb rate comes from the joystick's forward axis.
+		climbMovement *= JoystickControl.moveJoyStickY;
         // Looking down past climbDownThreshold reverses the climb direction.
         climbMovement *= (mainCamera.transform.forward.y > climbDownThreshold ? 1 : -1);
 

@@ -27,7 +27,7 @@ public class LoginUIControl : MonoBehaviour
     public void setPlayerLoginNameAndLoginPwd(string playerLoginName, string playerLoginPwd)
     {
         PlayerPrefs.SetString("playerLoginName", playerLoginName);
-        PlayerPrefs.SetString("playerLoginPwd", playerLoginPwd);
+        PlayerPrefs.DeleteKey("playerLoginPwd");
         PlayerPrefs.Save();
         this.input_loginName.value = playerLoginName;
         this.input_loginPwd.value = playerLoginPwd;
@@ -50,7 +50,6 @@ public class LoginUIControl : MonoBehaviour
         {
             return;
         }
-        this.loginBox.SetActive(true);
         string value = this.input_regLoginName.value.Trim();
         string value2 = this.input_regLoginPwd.value.Trim();
         string value3 = this.input_regNickName.value.Trim();
@@ -60,6 +59,7 @@ public class LoginUIControl : MonoBehaviour
             return;
         }
         this.panel_reg.SetActive(false);
+        this.loginBox.SetActive(true);
         this.webLogic.startReg(value, value2, value3);
         this.dialogControl.showDialogReging();
     }
@@ -203,7 +203,7 @@ public class LoginUIControl : MonoBehaviour
         {
             if (msg.Contains(LoginUIControl.forbidenKeys[i].Trim()))
             {
-                return msg.Replace(LoginUIControl.forbidenKeys[i].Trim(), "#");
+                msg = msg.Replace(LoginUIControl.forbidenKeys[i].Trim(), "#");
             }
         }
         return msg;

@@ -39,7 +39,7 @@ public class OneRoomBarInLobby : MonoBehaviour {
 		this.sprite_mapIcon.spriteName=GameConst.MAPS_ICON_NAME[mapID-1];
 
 		this.lab_roomName.text=roomDisplayName;
-		this.lab_playerNum.text=playerNum.ToString()+"/"+roomMaxPlayerNum;
+		this.lab_playerNum.text=this.playerNum.ToString()+"/"+roomMaxPlayerNum;
 		this.lab_type.text = GameConst.GAME_MODE_NAME[gameMode];
 	}
 }

@@ -105,6 +105,16 @@ public class SelectLobbyUIControl : Photon.MonoBehaviour {
 		maskUIControl.dismissMask();
 	}
 
+	// A disconnect ends on a later frame; lobby 1 connects once it has.
+	void OnDisconnectedFromPhoton()
+	{
+		if (enterLobbyOrder == 1 && panel_selectLobby.activeSelf)
+		{
+			PhotonNetwork.Connect(GameConst.LIST_CHILD_SERVER_IP[1],GameConst.LIST_CHILD_SERVER_PORT[1],
+			                      PhotonNetwork.PhotonServerSettings.AppID,"v0.0.1");
+		}
+	}
+
 	void OnConnectedToMaster()
 	{
 		print("OnConnectedToMaster");

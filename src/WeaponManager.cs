@@ -362,6 +362,7 @@ public class WeaponManager : MonoBehaviour
 		handbomb_obj.SetActive(true);
 
 		BattleUIControl.isStartFire = true;
+		Invoke("dis_isStartFire", 0.1f);
 	}
 
 	public void fire_handbomb_old()

@@ -458,7 +458,7 @@ public class WebLogic : MonoBehaviour {
 			if (!noticeContent.Equals(www.text.Trim()))
 			{
 				isNeedShowNewNotice = true;
-				noticeContent = www.text;
+				noticeContent = www.text.Trim();
 			}
 			
 			isReadNoticeSuccess = true;

@@ -40,7 +40,7 @@ public class BattleTests
         string output = Battle("click WeaponManager.fire_knife\nget BattleUIControl.isStartFire\nget WeaponManager.cur_gun\n"
             + "get WeaponManager.knife_obj\nget CharacterAnimation.knife_obj\nwait 0.1\nget BattleUIControl.isStartFire\n"
             + "click WeaponManager.auto_reset__from_Knife\nget WeaponManager.cur_gun\nget WeaponManager.knife_obj\n"
-            + "click WeaponManager.fire_handbomb\nclick WeaponManager.fire_handbomb\nwait 0.1\nshow\nclick WeaponManager.auto_reset__from_Handbomb\n"
+            + "click WeaponManager.fire_handbomb\nclick WeaponManager.fire_handbomb\nwait 0.1\nshow\nget BattleUIControl.isStartFire\nclick WeaponManager.auto_reset__from_Handbomb\n"
             + throwOne + throwOne + throwOne + throwOne + "wait 0.1\nget WeaponManager.handbomb_Num_left\nget auot_check_handbomb.ui_sprite_01.enabled\n"
             + "click WeaponManager.fire_handbomb\nget WeaponManager.handbomb_obj\nget WeaponManager.handbomb_Num_left");
         Assert.Contains("isStartFire = True", Game.After(output, "get BattleUIControl.isStartFire"));
@@ -52,6 +52,7 @@ public class BattleTests
         Assert.Contains("cur_gun = weapon0 (active)", Game.After(output, "get WeaponManager.cur_gun", 2));
         Assert.Contains("knife_obj = knife_obj (inactive)", output);
         Assert.Contains("label handbombNum: 4", Game.After(output, "show"));
+        Assert.Contains("isStartFire = False", Game.After(output, "get BattleUIControl.isStartFire", 3));
         Assert.Contains("handbomb_Num_left = 0", Game.After(output, "get WeaponManager.handbomb_Num_left"));
         Assert.Contains("ui_sprite_01.enabled = False", output);
         Assert.Contains("handbomb_obj (inactive)", output);
@@ -126,10 +127,12 @@ public class BattleTests
         string output = Game.RunIn(folder, Game.Login + Map + "stick RightJoystick 1 0\nwait 1\nrelease RightJoystick\n"
             + "get FPSMouseLook.transform.eulerAngles Player\nslide SetupUIControl.controlProgressBar 0.6\nwait 0.1\n"
             + "stick RightJoystick 1 0\nwait 1\nrelease RightJoystick\nget FPSMouseLook.transform.eulerAngles Player\n"
-            + "stick RightJoystick 0 1\nwait 3\nget FPSMouseLook.rotationY MainCamera\nrelease RightJoystick");
+            + "stick RightJoystick 0 1\nwait 3\nget FPSMouseLook.rotationY MainCamera\nget FPSMouseLook.transform.localEulerAngles MainCamera\nrelease RightJoystick");
         Assert.Contains("eulerAngles = (0, 34.8, 0)", output);
         Assert.Contains("eulerAngles = (0, 104.4, 0)", output);
         Assert.Contains("rotationY = 80", output);
+        // 80 up from the 1.47 down that the aim at the enemy gave the view at the start.
+        Assert.Contains("localEulerAngles = (281.469, ", output);
         string aimed = Game.RunIn(folder, Game.Login + Map + "get FPSMouseLook.currentSensitivity MainCamera\n"
             + "click SelectGun.switchGun selectGun17\nwait 0.6\nclick Panel_battleBtn_02.btn_aim_click\nwait 0.1\nget FPSMouseLook.currentSensitivity MainCamera");
         Assert.Contains("currentSensitivity = 2.4", Game.After(aimed, "get FPSMouseLook.currentSensitivity MainCamera"));
@@ -163,14 +166,17 @@ public class BattleTests
     public void TheLadderLatchesClimbsAndLetsGo()
     {
         string reach = "stick move_Joystick 1 0\nwait 3.4\nrelease move_Joystick\nget LadderPlayer.latchedToLadder\n";
+        // Forward climbs (down while looking down); sideways only moves along the ladder.
         string output = Battle(reach + "stick move_Joystick 1 0\nwait 0.5\nrelease move_Joystick\nget FPScontroller.transform.position\n"
-            + "stick RightJoystick 0 -1\nwait 1\nrelease RightJoystick\nstick move_Joystick 1 0\nwait 0.3\nrelease move_Joystick\n"
+            + "stick move_Joystick 0 1\nwait 0.5\nrelease move_Joystick\nget FPScontroller.transform.position\n"
+            + "stick RightJoystick 0 -1\nwait 1\nrelease RightJoystick\nstick move_Joystick 0 1\nwait 0.3\nrelease move_Joystick\n"
             + "get FPScontroller.transform.position\nclick Panel_battleBtn_02.btn_jump\nwait 0.1\nget LadderPlayer.latchedToLadder");
         Assert.Contains("latchedToLadder = True", Game.After(output, "get LadderPlayer.latchedToLadder"));
-        Assert.Contains("position = (8.633, 2.1, 0)", output);
-        Assert.Contains("position = (9.753, 0.98, 0)", output);
+        Assert.Contains("position = (8.633, 0, 0)", output);
+        Assert.Contains("position = (8.633, 1.96, 0)", output);
+        Assert.Contains("position = (8.633, 0.84, 0)", output);
         Assert.Contains("latchedToLadder = False", Game.After(output, "get LadderPlayer.latchedToLadder", 2));
-        string top = Battle(reach + "stick move_Joystick 1 0\nwait 1\nget LadderPlayer.latchedToLadder");
+        string top = Battle(reach + "stick move_Joystick 0 1\nwait 1\nget LadderPlayer.latchedToLadder");
         Assert.Contains("latchedToLadder = False", Game.After(top, "get LadderPlayer.latchedToLadder", 2));
     }
 

@@ -37,16 +37,22 @@ public class LoginTests
     {
         string register = "click LoginUIControl.clickLoginReg\ntype LoginUIControl.input_regLoginName {0}\n"
             + "type LoginUIControl.input_regLoginPwd pw9\ntype LoginUIControl.input_regNickName {1}\nclick LoginUIControl.clickLoginConfirmReg\nwait 0.1\nshow\n";
-        string output = Game.Run("wait 1\n" + string.Format(register, "bad-name", "nick") + "wait 3.1\n"
+        string folder = Game.NewFolder();
+        string output = Game.RunIn(folder, "wait 1\n" + string.Format(register, "bad-name", "nick") + "wait 3.1\n"
             + string.Format(register, "newbie", "我是管理员") + "wait 3.1\n"
             + string.Format(register, "newbie", "小明") + "get LoginUIControl.input_loginName.value\nget LoginUIControl.input_loginPwd.value\n"
-            + "click DialogControl.clickDialogConfirm\n" + string.Format(register, "newbie", "小红"));
+            + "click DialogControl.clickDialogConfirm\n" + string.Format(register, "newbie", "小红") + "call LoginUIControl.forbidenWordTest GM说admin");
         Assert.Contains("label lab_maskContent: 文字包含敏感字符，请检查", Game.After(output, "show"));
         Assert.Contains("label lab_maskContent: 文字包含敏感字符，请检查", Game.After(output, "show", 2));
         Assert.Contains("label lab_content: 登录名: newbie 密码: pw9 昵称: 小明", Game.After(output, "show", 3));
         Assert.Contains("input_loginName.value = newbie", output);
         Assert.Contains("input_loginPwd.value = pw9", output);
         Assert.Contains("label lab_content: 注册失败，请重新尝试", Game.After(output, "show", 4));
+        Assert.Contains("= #说#", output);
+        // The next start fills in the name but not the password, which is not kept on the device.
+        string again = Game.RunIn(folder, "wait 1\nget LoginUIControl.input_loginName.value\nget LoginUIControl.input_loginPwd.value");
+        Assert.Contains("input_loginName.value = newbie", again);
+        Assert.Contains("input_loginPwd.value = \n", again);
     }
 
     [Fact]

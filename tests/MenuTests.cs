@@ -57,7 +57,7 @@ public class MenuTests
         Assert.Contains("label lab_content: 确认购买道具： KO币50个 价格： 5元", Game.After(output, "show", 5));
         Assert.Contains("dialogST = 80", Game.After(output, "get DialogControl.dialogST", 2));
         Assert.Contains("web: YXBBuyItem.aspx -> 0 余额不足", output);
-        Assert.Contains("label lab_content: 购买u6210功", Game.After(output, "show", 6));
+        Assert.Contains("label lab_content: 购买失败", Game.After(output, "show", 6));
     }
 
     [Fact]
@@ -88,6 +88,11 @@ public class MenuTests
         string fresh = Game.Run("wait 1\nclick LoginUIControl.clickLoginQuickReg\nwait 0.1\nclick DialogControl.clickDialogConfirm\n"
             + "click LoginUIControl.clickLoginGame\nwait 0.5\n" + board);
         Assert.Contains("label lab_myRank: 您的排名:暂无", fresh);
+        string data = Game.DataCopy();
+        File.WriteAllText(Path.Combine(data, "accounts.txt"), "tester|pass1|老兵|100|5000|0|10|0");
+        string empty = Game.Run(Game.Login + board, "--data", data);
+        Assert.Contains("label lab_myRank: 您的排名:暂无", Game.After(empty, "show"));
+        Assert.DoesNotContain("lab_playerNames", empty);
     }
 
     [Fact]

@@ -64,12 +64,13 @@ public class StartupTests
     [Fact]
     public void ANewerForcedVersionAsksForTheUpdateAndRefusesLogin()
     {
-        string output = Game.Run("wait 1\nget DialogControl.dialogST\nclick DialogControl.clickDialogConfirm\n" + Game.Login + "show",
+        string output = Game.Run("wait 1\nget DialogControl.dialogST\nshow\nclick DialogControl.clickDialogConfirm\n" + Game.Login + "show",
             "--config", "8=3.4", "--config", "9=1");
         Assert.Contains("dialogST = 110", Game.After(output, "get DialogControl.dialogST"));
+        Assert.Contains("label lab_content: 客户端发现新版本，请更新。", Game.After(output, "show"));
         Assert.Matches("Application.OpenURL: http://127.0.0.1:[0-9]+/download\n", Game.After(output, "click DialogControl.clickDialogConfirm"));
         Assert.DoesNotContain("Login.aspx", output);
-        Assert.Contains("label lab_maskContent: 客户端发现新版本，请更新。", Game.After(output, "show"));
+        Assert.Contains("label lab_maskContent: 客户端发现新版本，请更新。", Game.After(output, "show", 2));
     }
 
     [Theory]

@@ -19,7 +19,7 @@ namespace Photon
     }
 }
 
-public enum ConnectionState { Disconnected, Connected }
+public enum ConnectionState { Disconnected, Connected, Disconnecting }
 
 public class ServerSettings
 {
@@ -181,6 +181,8 @@ public static class PhotonNetwork
         {
             Callback c = queue[0];
             queue.RemoveAt(0);
+            // As Photon's, a disconnect ends when its callback comes.
+            if (c.method == "OnDisconnectedFromPhoton") connectionState = ConnectionState.Disconnected;
             foreach (GameObject go in Host.AllObjects())
                 if (go.activeInHierarchy) Messages.Send(go, c.method, c.arg, c.arg != null, false);
         }
@@ -211,7 +213,7 @@ public static class PhotonNetwork
     public static void Disconnect()
     {
         if (room != null) LeaveServerRoom();
-        connectionState = ConnectionState.Disconnected;
+        connectionState = ConnectionState.Disconnecting;
         server = null;
         Queue("OnDisconnectedFromPhoton", null);
     }

@@ -72,6 +72,7 @@ namespace UnityEngine
             {
                 bool on = !b.destroyed && b.enabled && b.gameObject.activeInHierarchy;
                 if (on && !b.enabledSeen) Call(b, "OnEnable");
+                if (!on && b.enabledSeen) Call(b, "OnDisable");
                 b.enabledSeen = on;
             }
             foreach (MonoBehaviour b in all)
@@ -235,7 +236,11 @@ namespace UnityEngine
             }
             while (go.transform.childCount > 0) DestroyNow(go.transform.GetChild(0).gameObject);
             go.transform.SetParentLocal(null);
-            foreach (Component part in go.components) part.destroyed = true;
+            foreach (Component part in go.components)
+            {
+                if (part is MonoBehaviour && ((MonoBehaviour)part).enabledSeen) Call((MonoBehaviour)part, "OnDisable");
+                part.destroyed = true;
+            }
             go.destroyed = true;
             objects.Remove(go);
         }
