@@ -93,7 +93,7 @@ public class DialogControl : MonoBehaviour {
    /// Only some show methods set this, so a dialog opened without setting it keeps whatever code is
    /// already stored.
    /// </summary>
-   public static byte dialogST = 0;
+   public static byte dialogST = DIALOG_ST_NONE;
    public ShopUIControl shopUIControl;
    public WebLogic webLogic;
    /// <summary>
@@ -165,19 +165,19 @@ public class DialogControl : MonoBehaviour {
    /// Code 90 makes the confirm button quit the application.
    /// </summary>
    public void showDialogExit() {
-      dialogST = 90;
+      dialogST = DIALOG_ST_EXIT;
       lab_content.text = "是否退出游戏?";
       panel_Dialog.SetActive(true);
    }
    
    public void showDialogReging() {
-      dialogST = 92;
+      dialogST = DIALOG_ST_QUICK_REG;
       lab_content.text = "注册中，请等待...";
       panel_Dialog.SetActive(true);
    }
    
    public void showDialogModifyNameing() {
-      dialogST = 93;
+      dialogST = DIALOG_ST_MODIFY_NAME;
       lab_content.text = "昵称修改中，请等待...";
       panel_Dialog.SetActive(true);
    }
@@ -186,7 +186,7 @@ public class DialogControl : MonoBehaviour {
    /// Uses the same code as the rename-in-progress prompt, so confirm and back treat both alike.
    /// </summary>
    public void showDialogModifyResult(bool isSuccess) {
-      dialogST = 93;
+      dialogST = DIALOG_ST_MODIFY_NAME;
       if (isSuccess)
          lab_content.text = "昵称修改成功，点击返回继续";
       else {
@@ -196,13 +196,13 @@ public class DialogControl : MonoBehaviour {
    }
    
    public void showDialogQuickRegResult(string playerLoginName, string playerLoginPwd, string playerName) {
-      dialogST = 92;
+      dialogST = DIALOG_ST_QUICK_REG;
       lab_content.text = "登录名: "+playerLoginName +"\r\n密码: "+playerLoginPwd +"\r\n昵称: "+ playerName +"\r\n";
       panel_Dialog.SetActive(true);
    }
    
    public void showDialogAbout() {
-      dialogST = 91;
+      dialogST = DIALOG_ST_ABOUT;
       lab_content.text = string.Empty;
       panel_Dialog.SetActive(true);
    }
@@ -212,7 +212,7 @@ public class DialogControl : MonoBehaviour {
    /// Pool_ItemData.itemDataDict, or the lookup throws.
    /// </summary>
    public void showShopBuyItem(int itemID, int price, string priceName, string expTime) {
-      dialogST = 94;
+      dialogST = DIALOG_ST_SHOP_BUY;
       lab_content.text = "确认购买道具：\r\n"+ Pool_ItemData.itemDataDict[itemID].itemName +"\r\n价格：\r\n"+ price +" "+ priceName +"\r\n使用期限：\r\n"+ expTime;
       panel_Dialog.SetActive(true);
    }
@@ -221,7 +221,7 @@ public class DialogControl : MonoBehaviour {
    /// Code 80 has an empty confirm case, so confirming only closes the dialog.
    /// </summary>
    public void showShopBuyKOB(int kob, int price) {
-      dialogST = 80;
+      dialogST = DIALOG_ST_SHOP_RECHARGE;
       lab_content.text = "确认购买道具：\r\nKO币"+ kob +"个\r\n价格：\r\n"+ price +"元";
       panel_Dialog.SetActive(true);
    }

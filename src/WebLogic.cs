@@ -241,7 +241,7 @@ public class WebLogic : MonoBehaviour {
 		tryDownloadIPCount = 0;
 		lastCheckDownloadIPTime = Time.time - 10.0f;
 		
-		DialogControl.dialogST = 0;
+		DialogControl.dialogST = DialogControl.DIALOG_ST_NONE;
 		isDismissMask = false;
 		
 		isReadGSConfigSuccess = false;
@@ -266,7 +266,7 @@ public class WebLogic : MonoBehaviour {
 			if (tryDownloadIPCount >= baseWebServerForIP.Length)
 			{
 				print("err: no base ip get");
-				DialogControl.dialogST = 1;
+				DialogControl.dialogST = DialogControl.DIALOG_ST_ERR_BASEIP;
 				dialogControl.showReadBaseIPErrDialog();
 				maskUIControl.dismissMask();
 			}
@@ -317,7 +317,7 @@ public class WebLogic : MonoBehaviour {
 			return;
 		}
 		
-		DialogControl.dialogST = 0;
+		DialogControl.dialogST = DialogControl.DIALOG_ST_NONE;
 		maskUIControl.dismissMask();
 		
 		isReadNoticeSuccess = false;
@@ -432,7 +432,7 @@ public class WebLogic : MonoBehaviour {
 		if (www.error != null)
 		{
 			print("err = " + www.error.ToString());
-			DialogControl.dialogST = 3;
+			DialogControl.dialogST = DialogControl.DIALOG_ST_ERR_NOTICE;
 			dialogControl.showReadServerConfigErrDialog();
 			isReadNoticeSuccess = false;
 			maskUIControl.dismissMask();
@@ -476,7 +476,7 @@ public class WebLogic : MonoBehaviour {
 		if (www.error != null)
 		{
 			print("err = " + www.error.ToString());
-			DialogControl.dialogST = 2;
+			DialogControl.dialogST = DialogControl.DIALOG_ST_ERR_SCONFIG;
 			dialogControl.showReadServerConfigErrDialog();
 			isReadGSConfigSuccess = false;
 			maskUIControl.dismissMask();
@@ -535,7 +535,7 @@ public class WebLogic : MonoBehaviour {
 			if (ServerConfigData._Instance.version != 3.3f
 				&&ServerConfigData._Instance.isNeedForceUpdateClient)
 			{
-				DialogControl.dialogST = 110;
+				DialogControl.dialogST = DialogControl.DIALOG_VERSION_OLD;
 				dialogControl.showNewVersionNeedForceUpdate();
 			}
 			
@@ -550,7 +550,7 @@ public class WebLogic : MonoBehaviour {
 		if (www.error != null)
 		{
 			print("err = " + www.error.ToString());
-			DialogControl.dialogST = 4;
+			DialogControl.dialogST = DialogControl.DIALOG_ST_ERR_MONSTER;
 			dialogControl.showReadServerConfigErrDialog();
 			isReadMonsterDataSuccess = false;
 			maskUIControl.dismissMask();
@@ -600,7 +600,7 @@ public class WebLogic : MonoBehaviour {
 		{
 			print("err = " + www.error.ToString());
 			isReadItemDataSuccess = false;
-			DialogControl.dialogST = 5;
+			DialogControl.dialogST = DialogControl.DIALOG_ST_ERR_ITEM;
 			dialogControl.showReadServerConfigErrDialog();
 			maskUIControl.dismissMask();
 		}
@@ -639,7 +639,7 @@ public class WebLogic : MonoBehaviour {
 		{
 			print("err = " + www.error.ToString());
 			isReadVIPDataSuccess = false;
-			DialogControl.dialogST = 6;
+			DialogControl.dialogST = DialogControl.DIALOG_ST_ERR_VIP;
 			dialogControl.showReadServerConfigErrDialog();
 			maskUIControl.dismissMask();
 		}
@@ -672,7 +672,7 @@ public class WebLogic : MonoBehaviour {
 		{
 			print("err = " + www.error.ToString());
 			isReadWeaponDataSuccess = false;
-			DialogControl.dialogST = 7;
+			DialogControl.dialogST = DialogControl.DIALOG_ST_ERR_WEAPON;
 			dialogControl.showReadServerConfigErrDialog();
 			maskUIControl.dismissMask();
 		}
@@ -706,7 +706,7 @@ public class WebLogic : MonoBehaviour {
 		{
 			print("err = " + www.error.ToString());
 			isReadAIGlobeDataSuccess = false;
-			DialogControl.dialogST = 8;
+			DialogControl.dialogST = DialogControl.DIALOG_ST_ERR_AIGLOBEDATA;
 			dialogControl.showReadServerConfigErrDialog();
 			maskUIControl.dismissMask();
 		}
@@ -730,7 +730,7 @@ public class WebLogic : MonoBehaviour {
 		{
 			print("err = " + www.error.ToString());
 			isReadAIDataSuccess = false;
-			DialogControl.dialogST = 9;
+			DialogControl.dialogST = DialogControl.DIALOG_ST_ERR_AIDATA;
 			dialogControl.showReadServerConfigErrDialog();
 			maskUIControl.dismissMask();
 		}
@@ -856,7 +856,7 @@ public class WebLogic : MonoBehaviour {
 		{
 			print("err = " + www.error.ToString());
 			
-			DialogControl.dialogST = 10;
+			DialogControl.dialogST = DialogControl.DIALOG_ST_ERR_LOGIN;
 			
 			dialogControl.showLoginErrDialog();
 		}else
@@ -904,7 +904,7 @@ public class WebLogic : MonoBehaviour {
 			{
 				isLoginSuccess = false;
 				
-				DialogControl.dialogST = 10;
+				DialogControl.dialogST = DialogControl.DIALOG_ST_ERR_LOGIN;
 			
 				dialogControl.showLoginErrDialog();
 			}
@@ -985,7 +985,7 @@ public class WebLogic : MonoBehaviour {
 		{
 			print("err = " + www.error.ToString());
 			
-			DialogControl.dialogST = 11;
+			DialogControl.dialogST = DialogControl.DIALOG_ST_ERR_REG;
 			
 			dialogControl.showQuickRegErrDialog();
 		}else
@@ -1001,11 +1001,11 @@ public class WebLogic : MonoBehaviour {
 				GamePlayerInfo.myBaiscInfo.playerLoginPwd = Tools.getLineValue(tmpStrs[2].Trim());
 				GamePlayerInfo.myBaiscInfo.playerName = loginUIControl.input_regNickName.value.Trim();
 				
-				DialogControl.dialogST = 60;
+				DialogControl.dialogST = DialogControl.DIALOG_ST_OK_REG;
 				dialogControl.showQuickRegOKDialog(GamePlayerInfo.myBaiscInfo.playerLoginName,GamePlayerInfo.myBaiscInfo.playerLoginPwd,GamePlayerInfo.myBaiscInfo.playerName);
 			}else
 			{
-				DialogControl.dialogST = 11;
+				DialogControl.dialogST = DialogControl.DIALOG_ST_ERR_REG;
 				dialogControl.showQuickRegErrDialog();
 			}
 			
@@ -1028,7 +1028,7 @@ public class WebLogic : MonoBehaviour {
 		{
 			print("err = " + www.error.ToString());
 			
-			DialogControl.dialogST = 12;
+			DialogControl.dialogST = DialogControl.DIALOG_ST_ERR_QUICK_REG;
 			
 			dialogControl.showQuickRegErrDialog();
 		}else
@@ -1051,12 +1051,12 @@ public class WebLogic : MonoBehaviour {
 				
 				loginUIControl.setPlayerLoginNameAndLoginPwd(GamePlayerInfo.myBaiscInfo.playerLoginName,GamePlayerInfo.myBaiscInfo.playerLoginPwd);
 				
-				DialogControl.dialogST = 61;
+				DialogControl.dialogST = DialogControl.DIALOG_ST_OK_QUICKREG;
 				dialogControl.showQuickRegOKDialog(GamePlayerInfo.myBaiscInfo.playerLoginName,GamePlayerInfo.myBaiscInfo.playerLoginPwd,GamePlayerInfo.myBaiscInfo.playerName);
 				
 			}else
 			{
-				DialogControl.dialogST = 12;
+				DialogControl.dialogST = DialogControl.DIALOG_ST_ERR_QUICK_REG;
 				dialogControl.showQuickRegErrDialog();
 			}
 			
@@ -1079,7 +1079,7 @@ public class WebLogic : MonoBehaviour {
 		{
 			print("err = " + www.error.ToString());
 			dialogControl.showDialogModifyResult(false);
-			DialogControl.dialogST = 13;
+			DialogControl.dialogST = DialogControl.DIALOG_ST_ERR_MODIFY_NAME;
 		}else
 		{
 			print("read ok = " + www.text);
@@ -1090,12 +1090,12 @@ public class WebLogic : MonoBehaviour {
 			{
 				GamePlayerInfo.myBaiscInfo.playerName = Tools.getLineValue(tmpStrs[1].Trim()).Trim();
 				dialogControl.showModifyNameOKDialog(GamePlayerInfo.myBaiscInfo.playerName);
-				DialogControl.dialogST = 62;
+				DialogControl.dialogST = DialogControl.DIALOG_ST_OK_MODIFY_NAME;
 			}
 			else
 			{
 				dialogControl.showDialogModifyResult(false);
-				DialogControl.dialogST = 13;
+				DialogControl.dialogST = DialogControl.DIALOG_ST_ERR_MODIFY_NAME;
 			}
 			
 			
@@ -1117,7 +1117,7 @@ public class WebLogic : MonoBehaviour {
 		if (www.error != null)
 		{
 			print("err = " + www.error.ToString());
-			DialogControl.dialogST = 14;
+			DialogControl.dialogST = DialogControl.DIALOG_ST_ERR_MODIFY_PWD;
 		}else
 		{
 			print("read ok");
@@ -1129,11 +1129,11 @@ public class WebLogic : MonoBehaviour {
 				GamePlayerInfo.myBaiscInfo.playerLoginPwd = Tools.getLineValue(tmpStrs[1].Trim()).Trim();
 				dialogControl.showModifyPwdOKDialog();
 				
-				DialogControl.dialogST = 63;
+				DialogControl.dialogST = DialogControl.DIALOG_ST_OK_MODIFY_PWD;
 			}
 			else
 			{
-				DialogControl.dialogST = 14;
+				DialogControl.dialogST = DialogControl.DIALOG_ST_ERR_MODIFY_PWD;
 			}
 			
 		}
@@ -1290,7 +1290,7 @@ public class WebLogic : MonoBehaviour {
 		if (www.error != null)
 		{
 			print("err = " + www.error.ToString());
-			DialogControl.dialogST = 16;
+			DialogControl.dialogST = DialogControl.DIALOG_ST_ERR_GET_SELF_ITEM_INFO;
 		}else
 		{
 			print("read ok = " + www.text);
@@ -1321,7 +1321,7 @@ public class WebLogic : MonoBehaviour {
 			}
 			else
 			{
-				DialogControl.dialogST = 16;
+				DialogControl.dialogST = DialogControl.DIALOG_ST_ERR_GET_SELF_ITEM_INFO;
 			}
 			
 		}
@@ -1341,7 +1341,7 @@ public class WebLogic : MonoBehaviour {
 		if (www.error != null)
 		{
 			print("err = " + www.error.ToString());
-			DialogControl.dialogST = 15;
+			DialogControl.dialogST = DialogControl.DIALOG_ST_ERR_GET_OTHER_INFO;
 		}else
 		{
 			print("read ok = " + www.text);
@@ -1382,7 +1382,7 @@ public class WebLogic : MonoBehaviour {
 		if (www.error != null)
 		{
 			print("err = " + www.error.ToString());
-			DialogControl.dialogST = 17;
+			DialogControl.dialogST = DialogControl.DIALOG_ST_ERR_BUY_ITEM_YXB;
 			dialogControl.showBuyItemResultDialogFailed();
 		}else
 		{
@@ -1416,13 +1416,13 @@ public class WebLogic : MonoBehaviour {
 				itemUIControl.setMySelfItemList();
 				shopUIControl.updateShopKOBAndYXB();
 				
-				DialogControl.dialogST = 64;
+				DialogControl.dialogST = DialogControl.DIALOG_ST_OK_BUY_ITEM_YXB;
 				dialogControl.showBuyItemResultDialog(newItemID);
 				
 			}
 			else
 			{
-				DialogControl.dialogST = 17;
+				DialogControl.dialogST = DialogControl.DIALOG_ST_ERR_BUY_ITEM_YXB;
 				dialogControl.showBuyItemResultDialogFailed();
 			}
 			
@@ -1444,7 +1444,7 @@ public class WebLogic : MonoBehaviour {
 		if (www.error != null)
 		{
 			print("err = " + www.error.ToString());
-			DialogControl.dialogST = 18;
+			DialogControl.dialogST = DialogControl.DIALOG_ST_ERR_BUY_ITEM_KOB;
 			dialogControl.showBuyItemResultDialogFailed();
 			
 		}else
@@ -1479,13 +1479,13 @@ public class WebLogic : MonoBehaviour {
 				itemUIControl.setMySelfItemList();
 				shopUIControl.updateShopKOBAndYXB();
 				
-				DialogControl.dialogST = 65;
+				DialogControl.dialogST = DialogControl.DIALOG_ST_OK_BUY_ITEM_KOB;
 				dialogControl.showBuyItemResultDialog(newItemID);
 				
 			}
 			else
 			{
-				DialogControl.dialogST = 18;
+				DialogControl.dialogST = DialogControl.DIALOG_ST_ERR_BUY_ITEM_KOB;
 				dialogControl.showBuyItemResultDialogFailed();
 			}
 			
@@ -1506,7 +1506,7 @@ public class WebLogic : MonoBehaviour {
 		if (www.error != null)
 		{
 			print("err = " + www.error.ToString());
-			DialogControl.dialogST = 19;
+			DialogControl.dialogST = DialogControl.DIALOG_ST_ERR_KOB_EXCHANGE_YXB;
 			dialogControl.showKOBExchangeYXBResult(false);
 			
 		}else
@@ -1523,14 +1523,14 @@ public class WebLogic : MonoBehaviour {
 				GamePlayerInfo.myChildGameInfo.goldenMoney = KOB;
 				GamePlayerInfo.myChildGameInfo.silverMoney = YXB;
 				
-				DialogControl.dialogST = 66;
+				DialogControl.dialogST = DialogControl.DIALOG_ST_OK_KOB_EXCHANGE_YXB;
 				dialogControl.showKOBExchangeYXBResult(true);
 				shopUIControl.updateShopKOBAndYXB();
 				
 			}
 			else
 			{
-				DialogControl.dialogST = 19;
+				DialogControl.dialogST = DialogControl.DIALOG_ST_ERR_KOB_EXCHANGE_YXB;
 				dialogControl.showKOBExchangeYXBResult(false);
 				
 			}
