@@ -547,55 +547,55 @@ public class CharacterAnimation : MonoBehaviour {
 	{
 		switch (_val) 
 		{
-		case 1:
+		case (int)move_Dir.Right:
 			handle_walk_Right();
 			break;
 			
-		case 2:
+		case (int)move_Dir.Left:
 			handle_walk_Left();
 			break;
 			
-		case 3:
+		case (int)move_Dir.Front:
 			handle_walk_Front();
 			break;
 			
-		case 4:
+		case (int)move_Dir.Back:
 			handle_walk_Back();
 			break;
 			
-		case 5:
+		case (int)move_Dir.FrontLeft:
 			hanlde__walk_FrontLeft();
 			break;
 			
-		case 6:
+		case (int)move_Dir.FrontRight:
 			hanlde__walk_FrontRight();
 			break;
 			
-		case 7:
+		case (int)move_Dir.BackLeft:
 			hanlde__walk_BackLeft();
 			break;
 			
-		case 8:
+		case (int)move_Dir.BackRight:
 			hanlde__walk_BackRight();
 			break;
 			
-		case 0:
+		case (int)move_Dir.Stop:
 		{ 
 			switch (_hands_num) 
 			{
-			case 1:
+			case (int)hands_Type.One:
 				handle_walk_pist_Idle();
 				break;
 				
-			case 2:
+			case (int)hands_Type.Two:
 				handle_walk_Idle();
 				break;
 				
-			case 3:
+			case (int)hands_Type.Knife:
 				handle_walk_knife_Idle();
 				break;
 				
-			case 4:
+			case (int)hands_Type.handBomb:
 				break;
 				
 			default:
@@ -626,11 +626,11 @@ public class CharacterAnimation : MonoBehaviour {
 
 			switch (_hands_num) 
 			{
-				case 1:
+				case (int)hands_Type.One:
 					animator.SetInteger("knf_out_State", 1);					
 					break;
 
-				case 2:
+				case (int)hands_Type.Two:
 					animator.SetInteger("knf_out_State", 2);					
 					break;
 				default:
@@ -655,11 +655,11 @@ public class CharacterAnimation : MonoBehaviour {
 			Invoke("reset_handbomb_cg", 0.01f);
 			
 			switch (_hands_num) {
-			case 1:
+			case (int)hands_Type.One:
 					animator.SetInteger("handbomb_out_ST", 1);					
 					break;
 					
-			case 2:
+			case (int)hands_Type.Two:
 					animator.SetInteger("handbomb_out_ST", 2);					
 					break;
 			default:
@@ -691,11 +691,11 @@ public class CharacterAnimation : MonoBehaviour {
 			
 				switch (_hands_num) 
 				{
-				case 1:
+				case (int)hands_Type.One:
 					animator.SetTrigger("fire_1_trigger");
 						break;
 						
-					case 2:
+					case (int)hands_Type.Two:
 					animator.SetTrigger("fire_2_trigger");
 						break;
 				default:
@@ -716,11 +716,11 @@ public class CharacterAnimation : MonoBehaviour {
 
 		switch (_hands_num) 
 		{
-			case 1:
+			case (int)hands_Type.One:
 				animator.SetInteger("fire_cg", 1);					
 				break;
 				
-				case 2:
+				case (int)hands_Type.Two:
 				animator.SetInteger("fire_cg", 2);					
 				break;
 				default:

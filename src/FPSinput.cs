@@ -111,7 +111,7 @@ public class FPSinput : MonoBehaviour
             can_check_move = false;
             Invoke("reset_can_check_move", check_delta_time);
 
-            my_dir = 0;
+            my_dir = (int)move_Dir.Stop;
             pnc.handle_Move_T(my_dir);
         }
 
