@@ -161,16 +161,16 @@ public class LobbyUIControl : MonoBehaviour
 
     public void createOneRoomBar(float posY, string roomDisplayName, int playerNum, string roomID, byte mapID, byte gameMode, int roomMaxPlayerNum)
     {
-        GameObject gameObject = UnityEngine.Object.Instantiate(this.oneRoomBarGO, new Vector3(0f, posY, 0f), Quaternion.identity) as GameObject;
-        gameObject.transform.parent = this.roomBarParaent;
-        gameObject.transform.localPosition = new Vector3(0f, posY, 0f);
-        gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-        ((UIDragScrollView)gameObject.GetComponent(typeof(UIDragScrollView))).scrollView = this.roomScrollView;
-        OneRoomBarInLobby oneRoomBarInLobby = (OneRoomBarInLobby)gameObject.GetComponent(typeof(OneRoomBarInLobby));
+        GameObject roomBar = UnityEngine.Object.Instantiate(this.oneRoomBarGO, new Vector3(0f, posY, 0f), Quaternion.identity) as GameObject;
+        roomBar.transform.parent = this.roomBarParaent;
+        roomBar.transform.localPosition = new Vector3(0f, posY, 0f);
+        roomBar.transform.localScale = new Vector3(1f, 1f, 1f);
+        ((UIDragScrollView)roomBar.GetComponent(typeof(UIDragScrollView))).scrollView = this.roomScrollView;
+        OneRoomBarInLobby oneRoomBarInLobby = (OneRoomBarInLobby)roomBar.GetComponent(typeof(OneRoomBarInLobby));
         oneRoomBarInLobby.setOneRoomBar(roomDisplayName, playerNum, 0, roomID, mapID, gameMode, roomMaxPlayerNum);
-        UIButton uibutton = (UIButton)gameObject.GetComponent(typeof(UIButton));
+        UIButton uibutton = (UIButton)roomBar.GetComponent(typeof(UIButton));
         EventDelegate.Add(uibutton.onClick, new EventDelegate.Callback(this.clickJoinRoom));
-        this.roomBarList.Add(gameObject);
+        this.roomBarList.Add(roomBar);
     }
 
     private void OnJoinedLobby()
@@ -184,11 +184,11 @@ public class LobbyUIControl : MonoBehaviour
         print("777777777 Joined room: " + PhotonNetwork.room.name);
         LobbyUIControl.connectingToRoom = true;
         byte mapID = (byte)PhotonNetwork.room.customProperties["MapID"];
-        string text = GameConst.MAPS_SCENE_NAME[(int)(mapID - 1)];
+        string sceneName = GameConst.MAPS_SCENE_NAME[mapID - 1];
         this.battleUIControl.enabled = true;
         this.panel_selectMap.SetActive(false);
         this.battleUIControl.showEnterBattle();
-        base.StartCoroutine(this.LoadMap(text));
+        base.StartCoroutine(this.LoadMap(sceneName));
         PhotonNetwork.playerName = GamePlayerInfo.myBaiscInfo.playerName.Trim() + "WWWt" + UnityEngine.Random.Range(100, 10000000);
     }
 
@@ -276,7 +276,7 @@ public class LobbyUIControl : MonoBehaviour
                     {
                         if (j >= this.roomBarList.Count)
                         {
-                            this.createOneRoomBar((float)(j * 85), (string)this.allRooms[j].customProperties["RoomDisplayName"], this.allRooms[j].playerCount, this.allRooms[j].name, (byte)this.allRooms[j].customProperties["MapID"], (byte)this.allRooms[j].customProperties["GameMode"], this.allRooms[j].maxPlayers);
+                            this.createOneRoomBar(j * 85, (string)this.allRooms[j].customProperties["RoomDisplayName"], this.allRooms[j].playerCount, this.allRooms[j].name, (byte)this.allRooms[j].customProperties["MapID"], (byte)this.allRooms[j].customProperties["GameMode"], this.allRooms[j].maxPlayers);
                         }
                     }
                 }
@@ -291,14 +291,14 @@ public class LobbyUIControl : MonoBehaviour
                         }
                     }
                 }
-                int num = 0;
+                int roomIndex = 0;
                 foreach (RoomInfo roomInfo in this.allRooms)
                 {
                     if (this.allRooms.Length > 0)
                     {
-                        OneRoomBarInLobby oneRoomBarInLobby = (OneRoomBarInLobby)this.roomBarList[num].GetComponent(typeof(OneRoomBarInLobby));
-                        oneRoomBarInLobby.setOneRoomBar((string)this.allRooms[num].customProperties["RoomDisplayName"], this.allRooms[num].playerCount, (int)this.allRooms[num].customProperties["AINum"], this.allRooms[num].name, (byte)this.allRooms[num].customProperties["MapID"], (byte)this.allRooms[num].customProperties["GameMode"], this.allRooms[num].maxPlayers);
-                        num++;
+                        OneRoomBarInLobby oneRoomBarInLobby = (OneRoomBarInLobby)this.roomBarList[roomIndex].GetComponent(typeof(OneRoomBarInLobby));
+                        oneRoomBarInLobby.setOneRoomBar((string)this.allRooms[roomIndex].customProperties["RoomDisplayName"], this.allRooms[roomIndex].playerCount, (int)this.allRooms[roomIndex].customProperties["AINum"], this.allRooms[roomIndex].name, (byte)this.allRooms[roomIndex].customProperties["MapID"], (byte)this.allRooms[roomIndex].customProperties["GameMode"], this.allRooms[roomIndex].maxPlayers);
+                        roomIndex++;
                     }
                 }
             }
@@ -331,7 +331,7 @@ public class LobbyUIControl : MonoBehaviour
                         if (i >= this.roomBarList.Count)
                         {
                             print("createOneRoomBar 1111111111");
-                            this.createOneRoomBar((float)(i * 85), (string)this.allRooms[i].customProperties["RoomDisplayName"], this.allRooms[i].playerCount, this.allRooms[i].name, (byte)this.allRooms[i].customProperties["MapID"], (byte)this.allRooms[i].customProperties["GameMode"], this.allRooms[i].maxPlayers);
+                            this.createOneRoomBar(i * 85, (string)this.allRooms[i].customProperties["RoomDisplayName"], this.allRooms[i].playerCount, this.allRooms[i].name, (byte)this.allRooms[i].customProperties["MapID"], (byte)this.allRooms[i].customProperties["GameMode"], this.allRooms[i].maxPlayers);
                         }
                     }
                 }
@@ -346,14 +346,14 @@ public class LobbyUIControl : MonoBehaviour
                         }
                     }
                 }
-                int num = 0;
+                int roomIndex = 0;
                 foreach (RoomInfo roomInfo in this.allRooms)
                 {
                     if (this.allRooms.Length > 0)
                     {
-                        OneRoomBarInLobby oneRoomBarInLobby = (OneRoomBarInLobby)this.roomBarList[num].GetComponent(typeof(OneRoomBarInLobby));
-                        oneRoomBarInLobby.setOneRoomBar((string)this.allRooms[num].customProperties["RoomDisplayName"], this.allRooms[num].playerCount, (int)this.allRooms[num].customProperties["AINum"], this.allRooms[num].name, (byte)this.allRooms[num].customProperties["MapID"], (byte)this.allRooms[num].customProperties["GameMode"], this.allRooms[num].maxPlayers);
-                        num++;
+                        OneRoomBarInLobby oneRoomBarInLobby = (OneRoomBarInLobby)this.roomBarList[roomIndex].GetComponent(typeof(OneRoomBarInLobby));
+                        oneRoomBarInLobby.setOneRoomBar((string)this.allRooms[roomIndex].customProperties["RoomDisplayName"], this.allRooms[roomIndex].playerCount, (int)this.allRooms[roomIndex].customProperties["AINum"], this.allRooms[roomIndex].name, (byte)this.allRooms[roomIndex].customProperties["MapID"], (byte)this.allRooms[roomIndex].customProperties["GameMode"], this.allRooms[roomIndex].maxPlayers);
+                        roomIndex++;
                     }
                 }
             }
@@ -413,7 +413,6 @@ public class LobbyUIControl : MonoBehaviour
             this.panel_lobby.SetActive(false);
         }
         Debug.Log("Loading complete");
-        yield break;
     }
 
     public void auto_check_Team_Situation()
