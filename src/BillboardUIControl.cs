@@ -39,21 +39,21 @@ public class BillboardUIControl : MonoBehaviour {
       // An empty string still splits into one empty record, so the row code below must cope with a
       // missing comma. The rows are emptied first, so a shorter list leaves none of the last one.
       Start();
-      string[] array = billboardData.Split(new char[]{'|'}); //用|分隔开来获取排名数据
+      string[] records = billboardData.Split(new char[]{'|'}); //用|分隔开来获取排名数据
 	  
-      for (int i = 0; i < array.Length; i++) {
+      for (int i = 0; i < records.Length; i++) {
          // Only 30 rows are filled; records beyond that are dropped.
          if (i >= 30) {
             break;
          }
          // A record without three comma-separated fields leaves its row empty.
-         string[] array2 = array[i].Split(new char[]{','});
-         if (array2.Length < 3) {
+         string[] fields = records[i].Split(new char[]{','});
+         if (fields.Length < 3) {
             continue;
          }
-         lab_playerNames[i].text = array2[0].Trim();
-         lab_kills[i].text = array2[1].Trim();
-         lab_deaths[i].text = array2[2].Trim();
+         lab_playerNames[i].text = fields[0].Trim();
+         lab_kills[i].text = fields[1].Trim();
+         lab_deaths[i].text = fields[2].Trim();
       }
       // Zero or a negative rank means the player is unranked.
       if (myRank <= 0) {

@@ -188,7 +188,7 @@ public class FPSMouseLook : MonoBehaviour
 
     private bool is_on_enemy()
     {
-        Vector3 forward = transform.position;
+        Vector3 from_pos = transform.position;
         Vector3 next_v = transform.TransformDirection(Vector3.forward);
 
         float maxDistance = 10000f;
@@ -199,7 +199,7 @@ public class FPSMouseLook : MonoBehaviour
 
 
         RaycastHit hit;
-        if (Physics.Raycast(forward, next_v, out hit, maxDistance, mask))
+        if (Physics.Raycast(from_pos, next_v, out hit, maxDistance, mask))
         {
             // The root is compared, so a hit on any child collider of a player counts as that
             // player.

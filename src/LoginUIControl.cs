@@ -50,17 +50,17 @@ public class LoginUIControl : MonoBehaviour
         {
             return;
         }
-        string value = this.input_regLoginName.value.Trim();
-        string value2 = this.input_regLoginPwd.value.Trim();
-        string value3 = this.input_regNickName.value.Trim();
-        if (this.checkIsForbiddenKeyWord(value) || this.checkIsForbiddenKeyWord(value2) || this.checkIsForbiddenKeyWord(value3))
+        string playerLoginName = this.input_regLoginName.value.Trim();
+        string playerLoginPwd = this.input_regLoginPwd.value.Trim();
+        string playerName = this.input_regNickName.value.Trim();
+        if (this.checkIsForbiddenKeyWord(playerLoginName) || this.checkIsForbiddenKeyWord(playerLoginPwd) || this.checkIsForbiddenKeyWord(playerName))
         {
             this.maskUIControl.showMask("文字包含敏感字符，请检查", false, 3f);
             return;
         }
         this.panel_reg.SetActive(false);
         this.loginBox.SetActive(true);
-        this.webLogic.startReg(value, value2, value3);
+        this.webLogic.startReg(playerLoginName, playerLoginPwd, playerName);
         this.dialogControl.showDialogReging();
     }
 
